@@ -335,7 +335,7 @@ namespace AlreTia
                     frmDiagramm.BringToFront();
                 }
             }
-            else if ((frmDiagramm = Application.OpenForms["Mainfrm"]) != null) // Jobdiagramm öffnen, sofern noch nicht vorhanden
+            else if ((frmDiagramm = Application.OpenForms["MainFrm"]) != null) // Jobdiagramm öffnen, sofern noch nicht vorhanden
             {
                 (frmDiagramm as MainFrm).OpenJobDiagram(_LogJob,null);
             }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using syteNix;
-using ClassLibrary1;
 using AlreTia.Devices;
 
 namespace AlreTia

@@ -12,6 +12,8 @@ using syteNix;
 
 namespace AlreTia.Devices
 {
+    public enum ShownTemp_t : byte { ST_AVERAGED, ST_LIVE }
+
     /// <summary>
     /// One module on a serial line. Each Read/Write handler has two roles: called with a COMclass
     /// sender, it handles the module's answer; called with any other sender, it sends the request

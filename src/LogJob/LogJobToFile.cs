@@ -9,8 +9,6 @@ using System.Windows.Forms.DataVisualization.Charting;
 using System.IO;
 using syteNix;
 using AlreTia.Devices;
-using AlreTia.UserControls;
-using AlreTia.Dialogs;
 
 namespace AlreTia.LogJob
 {

@@ -4,6 +4,8 @@ using System.Globalization;
 using System.Windows.Forms;
 
 namespace AlreTia.ModuleProperties {
+    public enum limit_kind : byte { ANALOG, RELAIS }
+
     public partial class UC2Limits_Double : UserControl {
 
         /// <summary>

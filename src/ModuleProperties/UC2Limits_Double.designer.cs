@@ -14,8 +14,8 @@ namespace AlreTia.ModuleProperties {
         private System.Windows.Forms.Label lblLowUnit;
         private System.Windows.Forms.Label lblLow;
         private System.Windows.Forms.Label lbl;
-        private AlreTia.ModuleProperties.TextBoxRevert txtHigh;
-        private AlreTia.ModuleProperties.TextBoxRevert txtLow;
+        private AlreTia.TextBoxRevert txtHigh;
+        private AlreTia.TextBoxRevert txtLow;
         
         /// <summary> 
         /// Clean up any resources being used.
@@ -43,8 +43,8 @@ namespace AlreTia.ModuleProperties {
             this.lblLowUnit = new System.Windows.Forms.Label();
             this.lblLow = new System.Windows.Forms.Label();
             this.lbl = new System.Windows.Forms.Label();
-            this.txtHigh = new AlreTia.ModuleProperties.TextBoxRevert();
-            this.txtLow = new AlreTia.ModuleProperties.TextBoxRevert();
+            this.txtHigh = new AlreTia.TextBoxRevert();
+            this.txtLow = new AlreTia.TextBoxRevert();
             this.SuspendLayout();
             // 
             // lblHighUnit
