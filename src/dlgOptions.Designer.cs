@@ -317,6 +317,7 @@ namespace AlreTia
             this.cBElapsed.Name = "cBElapsed";
             this.toolTip1.SetToolTip(this.cBElapsed, resources.GetString("cBElapsed.ToolTip"));
             this.cBElapsed.UseVisualStyleBackColor = true;
+            this.cBElapsed.CheckedChanged += new System.EventHandler(this.cBElapsed_CheckedChanged);
             // 
             // rBDataFormat2
             // 
