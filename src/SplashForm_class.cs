@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace AlreTia
@@ -9,6 +10,23 @@ namespace AlreTia
     /// </summary>
     public class SplashForm_class : Form
     {
+        /// <summary>
+        /// Unter Mono verdirbt eine Schrift, die ein zweiter Thread zuerst benutzt: der
+        /// Startbildschirm wartet (höchstens 3 s) auf das Hauptfenster. Als Feldinitialisierer läuft
+        /// das vor dem Konstruktor von Form, der schon die Standardschrift misst.
+        /// </summary>
+        private readonly bool mainFormShown = WaitForMainForm();
+
+        private static bool WaitForMainForm()
+        {
+            for (int i = 0; i < 60; i++)
+            {
+                if (Application.OpenForms["MainFrm"] != null) return true;
+                Thread.Sleep(50);
+            }
+            return false;
+        }
+
         public SplashForm_class()
         {
             FormBorderStyle = FormBorderStyle.None;
@@ -16,11 +34,10 @@ namespace AlreTia
             ShowInTaskbar = false;
             TopMost = true;
             BackColor = Color.White;
-            Size = new Size(360, 140);
+            Size = new Size(300, 100);
             Controls.Add(new Label
             {
                 Text = Application.ProductName + "\r\n\r\nSuche nach Modulen...",
-                Font = new Font(FontFamily.GenericSansSerif, 14, FontStyle.Bold),
                 TextAlign = ContentAlignment.MiddleCenter,
                 Dock = DockStyle.Fill,
                 BorderStyle = BorderStyle.FixedSingle
