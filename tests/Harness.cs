@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using AlreTia;
+using syteNix;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace AlreTia.Tests
+{
+    /// <summary>Runs the device stand-in (stubs/device/simulator.py) on a port of its own.</summary>
+    public sealed class Simulator : IDisposable
+    {
+        private readonly Process _process;
+        public string Port { get; }
+
+        public Simulator(string port, params string[] modules)
+        {
+            Port = port;
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "stubs", "device", "simulator.py")))
+                dir = Path.GetDirectoryName(dir);
+            _process = Process.Start(new ProcessStartInfo("python3",
+                "\"" + Path.Combine(dir, "stubs", "device", "simulator.py") + "\" " + port + " " + string.Join(" ", modules))
+            { UseShellExecute = false, RedirectStandardOutput = true });
+            _process.StandardOutput.ReadLine();
+        }
+
+        public void Dispose()
+        {
+            if (!_process.HasExited) { _process.Kill(); _process.WaitForExit(); }
+            if (File.Exists(Port)) File.Delete(Port);
+        }
+    }
+
+    /// <summary>
+    /// The program as Program.Main joins it: a MainFrm with its own message loop on a UI thread,
+    /// started against the simulator. Tests act on it through OnUi.
+    /// </summary>
+    public class ProgramFixture : IDisposable
+    {
+        public Simulator Bus { get; }
+        public MainFrm Main { get; private set; }
+        private readonly Thread _ui;
+
+        public ProgramFixture() : this("/dev/ttyUSB9") { }
+
+        protected ProgramFixture(string port)
+        {
+            Bus = new Simulator(port, "1:4", "2:8");
+            var shown = new ManualResetEventSlim();
+            _ui = new Thread(() =>
+            {
+                Main = new MainFrm();
+                Main.Shown += (s, e) => shown.Set();
+                Application.Run(Main);
+            });
+            _ui.SetApartmentState(ApartmentState.STA);
+            _ui.Start();
+            Assert.True(shown.Wait(60000), "MainFrm did not open");
+            Assert.True(WaitFor(() => OnUi(() => Com != null && !Com.Initializing && Com.ModuleCount == 2), 90000), "port search did not end");
+        }
+
+        public COMclass Com => Elements.TryGetValue(Bus.Port, out object o) ? o as COMclass : null;
+
+        public static Dictionary<string, object> Elements =>
+            (Dictionary<string, object>)typeof(MainFrm).GetField("Elements", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+
+        public T OnUi<T>(Func<T> f) => (T)Main.Invoke(f);
+        public void OnUi(Action a) => Main.Invoke(a);
+
+        public T Field<T>(string name) => OnUi(() => (T)typeof(MainFrm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Main));
+
+        public void Click(string menuItem) => OnUi(() => Field<ToolStripMenuItem>(menuItem).PerformClick());
+
+        public static bool WaitFor(Func<bool> condition, int timeoutMs)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!condition())
+            {
+                if (sw.ElapsedMilliseconds > timeoutMs) return false;
+                Thread.Sleep(50);
+            }
+            return true;
+        }
+
+        public virtual void Dispose()
+        {
+            if (Main != null && !Main.IsDisposed)
+                OnUi(() => Main.Close());
+            _ui.Join(30000);
+            Bus.Dispose();
+        }
+    }
+
+    [CollectionDefinition("program")]
+    public class ProgramCollection : ICollectionFixture<ProgramFixture> { }
+}
