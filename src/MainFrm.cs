@@ -569,7 +569,7 @@ namespace AlreTia
                 string Message;
                 while (syteNix.COMclass.Fehler.TryDequeue(out Message))
                 {
-                    this.txtBoxDebug.AppendText(Message);
+                    this.txtBoxDebug.AppendText(Message + Environment.NewLine);
                 }
             }
             else if (!string.IsNullOrEmpty(ActivityLogFileName))

@@ -54,6 +54,8 @@ namespace AlreTia
             txtStandardLogInterval_Leave(cBRememberLastLogSettings, null);
             txtStandardLogWriteInterval.Text = MainFrm.FT_UserData.Log_StandardLogWriteInterval.ToString();
             txtStandardLogWriteInterval_Leave(txtStandardLogWriteInterval, null);
+            txtStandardLogDuration.Text = MainFrm.FT_UserData.Log_StandardLogDuration.ToString();
+            txtStandardLogDuration_Leave(txtStandardLogDuration, null);
             txtStandardLogPath.Text = Path.GetFullPath(MainFrm.FT_UserData.Log_StandardLogPath);
             txtStandardLogPath_Leave(txtStandardLogPath, null);
 

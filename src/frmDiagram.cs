@@ -170,10 +170,11 @@ namespace AlreTia
 
         private void txtDiagramName_Leave(object sender, EventArgs e)
         {
-            if (MainFrm.ObjectNameExists(this._newdiagram,null))
+            if (MainFrm.ObjectNameExists(this.txtDiagramName,null))
             {
                 this.txtDiagramName.Revert();
-            }           
+            }
+            else this._newdiagram.Name = this.txtDiagramName.Text;
         }
     }
 }

@@ -25,6 +25,7 @@ namespace AlreTia
         private Seriesclass _serie;
         private System.Windows.Forms.ContextMenuStrip CMSLegende = new ContextMenuStrip();
         private Graphics _graph;
+        private TabPage _legende;
         //"Vereinigungselement"(union) aus Label, Linienstueck und Symbolfeld fuer die Legende des Diagramms
         public visLegendItem(TabPage Legende, Seriesclass serie)
         {
@@ -38,8 +39,10 @@ namespace AlreTia
 
             Legende.Controls.Add(lblSeries);
             // The Graphics belongs to the legend tab and is reused for every draw. Anything drawn
-            // with it is lost on repaint, so OnPaint redraws the line.
-            _graph = Legende.CreateGraphics();
+            // with it is lost on repaint, so OnPaint redraws the line. It is taken only once the tab
+            // has its handle: under Mono a tab page whose handle CreateGraphics makes before it is
+            // shown loses its child controls.
+            _legende = Legende;
 
 
             _serie = serie;
@@ -77,12 +80,20 @@ namespace AlreTia
             _eraserpen.Width = (float)_serie.BorderWidth;
             // The y offset of 7 matches drawLine, so the eraser lands exactly on the drawn line.
             // Example: Location (10,40) erases from (10,47) to (26,47).
+            if (!GraphReady()) return;
             _graph.DrawLine(_eraserpen, new Point(_location.X, _location.Y + 7), new Point(_location.X + 16, _location.Y + 7));
 
         }
         private void drawLine()
         {
+            if (!GraphReady()) return;
             _graph.DrawLine(_pen, new Point(_location.X, _location.Y + 7), new Point(_location.X + 16, _location.Y + 7));
+        }
+        private bool GraphReady()
+        {
+            if (_graph == null && _legende.IsHandleCreated)
+                _graph = _legende.CreateGraphics();
+            return _graph != null;
         }
         public string Name
         {

@@ -4,7 +4,7 @@
 set -e
 root=$(cd "$(dirname "$0")/.." && pwd)
 gcc -shared -fPIC -o "$root/stubs/device/ptyioctl.so" "$root/stubs/device/ptyioctl.c" -ldl
-dotnet build "$root/tests" -nologo -v q
+dotnet build "$root/tests" -nologo -v q -clp:ErrorsOnly
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 cd "$root/tests/bin/Debug/net48"
 xvfb-run -a -s "-screen 0 1280x1024x24" env LD_PRELOAD="$root/stubs/device/ptyioctl.so" \

@@ -102,7 +102,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
             double step = axis.MajorTickMark.Interval;
             if (!(step > 0)) return;
             double first = Math.Ceiling(axis.Minimum / step) * step;
-            for (double v = first; v <= axis.Maximum + step / 1000; v += step)
+            SizeF widest = g.MeasureString(axis.FormatLabel(axis.Maximum), Font);
+            float spacing = Math.Abs(pos(first + step) - pos(first));
+            int labelEvery = Math.Max(1, (int)Math.Ceiling((isX ? widest.Width + 10 : widest.Height + 4) / Math.Max(1f, spacing)));
+            int n = 0;
+            for (double v = first; v <= axis.Maximum + step / 1000; v += step, n++)
             {
                 float p = pos(v);
                 if (axis.MajorGrid.Enabled)
@@ -110,7 +114,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                     if (isX) g.DrawLine(Pens.LightGray, p, plot.Top, p, plot.Bottom);
                     else g.DrawLine(Pens.LightGray, plot.Left, p, plot.Right, p);
                 }
-                if (axis.LabelStyle.Enabled)
+                if (axis.LabelStyle.Enabled && n % labelEvery == 0)
                 {
                     string text = axis.FormatLabel(v);
                     SizeF size = g.MeasureString(text, Font);

@@ -13,7 +13,7 @@ if [ -z "$DISPLAY" ]; then
 fi
 
 gcc -shared -fPIC -o "$here/ptyioctl.so" "$here/ptyioctl.c" -ldl
-dotnet build "$root/src" -nologo -v q
+dotnet build "$root/src" -nologo -v q -clp:ErrorsOnly
 python3 "$here/simulator.py" "$port" 1:4 2:8 &
 sim=$!
 trap 'kill $sim 2>/dev/null || true' EXIT
