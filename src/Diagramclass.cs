@@ -101,6 +101,7 @@ namespace AlreTia
         {
 
             timerUpdateValues.Interval = 2000;
+            LogInterval = TimeSpan.FromMilliseconds(timerUpdateValues.Interval);
             timerUpdateValues.Tick += timerUpdateValues_Tick;
             // Integer division: 2000 / 1000 * 30 gives 30 seconds, which is 30 ticks of the
             // default interval.
