@@ -212,8 +212,8 @@ namespace AlreTia
             DataPoint _previouspoint = this.PreviousPoints.Find(p => p.Key == _senderseries).Value;
             if (_previouspoint != null)
             {
-                // Example: previous (0, 10), new (2, 14), buffered X 1 gets 14 + 4*(2-1)/2 = 16,
-                // which is the line value at X 1 because the slope sign cancels.
+                // Example: previous (0, 10), new (2, 14), buffered X 1 gets 14 - 4*(2-1)/2 = 12,
+                // the line value at X 1.
                 var diffx = dp.XValue - _previouspoint.XValue;
                 var diffy = dp.YValues[0] - _previouspoint.YValues[0];
                 // Newest first, so the walk stops at this source's own previous entry; older
@@ -225,7 +225,7 @@ namespace AlreTia
                         break;
                     }
                     point.Value.YValues[0] += dp.YValues[0]
-                        + diffy * (dp.XValue - point.Value.XValue) / diffx;
+                        - diffy * (dp.XValue - point.Value.XValue) / diffx;
                 }
 
                 // Trailing entries belonging to this source are complete and are emitted oldest
@@ -262,7 +262,7 @@ namespace AlreTia
                         break;
                     }
                     point.Value.YValues[0] += dp.YValues[0]
-                        + diffy * (dp.XValue - point.Value.XValue) / diffx;
+                        - diffy * (dp.XValue - point.Value.XValue) / diffx;
                 }
 
                 while (this.PointsBuffer.Last().Key == _senderseries & this.PointsBuffer.Count > 1)
@@ -282,9 +282,10 @@ namespace AlreTia
         {
             Seriesclass _senderseries = (Sender as Seriesclass);
             DataPoint dp = new DataPoint((e as SeriesEventArgs).DP.XValue, (e as SeriesEventArgs).DP.YValues[0]);
-            // Sums the newest point plus up to n_Mittelwert-1 earlier points of the source; index
-            // 0 is never included. n_Mittelwert must be nonzero.
-            for (int i = _senderseries.Points.Count() - 1; i > 0 & i > _senderseries.Points.Count() - this.n_Mittelwert; i--)
+            // Sums the newest point plus up to n_Mittelwert-1 earlier points of the source (the
+            // newest is already its last point); index 0 is never included. n_Mittelwert must be
+            // nonzero.
+            for (int i = _senderseries.Points.Count() - 2; i > 0 & i > _senderseries.Points.Count() - 1 - this.n_Mittelwert; i--)
             {
                 dp.YValues[0] += _senderseries.Points[i].YValues[0];
             }
@@ -301,7 +302,7 @@ namespace AlreTia
                         break;
                     }
                     point.Value.YValues[0] += dp.YValues[0]
-                        + diffy * (dp.XValue - point.Value.XValue) / diffx;
+                        - diffy * (dp.XValue - point.Value.XValue) / diffx;
                 }
 
                 while (this.PointsBuffer.Last().Key == _senderseries & this.PointsBuffer.Count > 1)
@@ -315,14 +316,15 @@ namespace AlreTia
                 }
             }
             this.PointsBuffer.Insert(0, new KeyValuePair<Seriesclass, DataPoint>(_senderseries, dp));
-            this.PreviousPoints.Insert(0, new KeyValuePair<Seriesclass, DataPoint>(_senderseries, (e as SeriesEventArgs).DP));
+            // The stored previous point is the average, the value this series interpolates.
+            this.PreviousPoints.Insert(0, new KeyValuePair<Seriesclass, DataPoint>(_senderseries, new DataPoint(dp.XValue, dp.YValues[0])));
         }
         public void SubMittelwert(object Sender, EventArgs e)
         {
             Seriesclass _senderseries = (Sender as Seriesclass);
             DataPoint dp = new DataPoint((e as SeriesEventArgs).DP.XValue, -(e as SeriesEventArgs).DP.YValues[0]);
             // Same window as AddMittelwert, with every term negated.
-            for (int i = _senderseries.Points.Count() - 1; i > 0 & i > _senderseries.Points.Count() - this.n_Mittelwert; i--)
+            for (int i = _senderseries.Points.Count() - 2; i > 0 & i > _senderseries.Points.Count() - 1 - this.n_Mittelwert; i--)
             {
                 dp.YValues[0] -= _senderseries.Points[i].YValues[0];
             }
@@ -338,10 +340,10 @@ namespace AlreTia
                     {
                         break;
                     }
-                    // Subtracts the interpolated value that is already negated, so the net effect
-                    // is adding the source's negated average.
-                    point.Value.YValues[0] -= dp.YValues[0]
-                        + diffy * (dp.XValue - point.Value.XValue) / diffx;
+                    // Adds the interpolated value, which is already negated, so the net effect is
+                    // subtracting the source's average.
+                    point.Value.YValues[0] += dp.YValues[0]
+                        - diffy * (dp.XValue - point.Value.XValue) / diffx;
                 }
 
                 while (this.PointsBuffer.Last().Key == _senderseries & this.PointsBuffer.Count > 1)
@@ -355,7 +357,7 @@ namespace AlreTia
                 }
             }
             this.PointsBuffer.Insert(0, new KeyValuePair<Seriesclass, DataPoint>(_senderseries, dp));
-            // Unlike the other handlers, the stored previous point is the negated average, not the
+            // As in AddMittelwert, the stored previous point is the (here negated) average, not the
             // raw source point.
             this.PreviousPoints.Insert(0, new KeyValuePair<Seriesclass, DataPoint>(_senderseries, new DataPoint(dp.XValue, dp.YValues[0])));
         }      
