@@ -72,7 +72,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             g.SetClip(plot);
             foreach (Series s in Series.Where(s => s.Enabled && s.Points.Count > 0))
             {
-                Color c = s.Color.IsEmpty ? Color.Black : s.Color;
+                Color c = s.Color.IsEmpty ? Palette[Series.IndexOf(s) % Palette.Length] : s.Color;
                 PointF[] points = s.Points.Select(p => new PointF(px(p.XValue), py(p.YValues[0]))).ToArray();
                 if (s.ChartType == SeriesChartType.Point || points.Length == 1)
                 {

@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+namespace AlreTia.Tests
+{
+    [Collection("program")]
+    public class LogJobTests
+    {
+        private readonly ProgramFixture app;
+        public LogJobTests(ProgramFixture fixture) { app = fixture; }
+
+        private static T Find<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true)[0];
+
+        private frmLogJob OpenForm() =>
+            app.OnUi(() => { app.Main.newLogJob_Click(null, null); return (frmLogJob)Application.OpenForms["newLogJobForm"]; });
+
+        private void Enter(frmLogJob form, string box, string text) => app.OnUi(() =>
+        {
+            var t = Find<TextBoxRevert>(form, box);
+            t.Focus();
+            t.SaveText(null, null);
+            t.Text = text;
+            t.OnLeave(EventArgs.Empty);
+        });
+
+        [Fact]
+        public void LogJobWritesItsFileAndEndsAfterItsDuration()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "logjobtest_" + Guid.NewGuid().ToString("N") + ".csv");
+            var form = OpenForm();
+            Enter(form, "txtLogInterval", "00:00:01");
+            Enter(form, "txtWriteInterval", "00:00:02");
+            Enter(form, "txtDuration", "00:00:05");
+            Enter(form, "txtLogFile", file);
+            app.OnUi(() =>
+            {
+                var available = Find<ListBox>(form, "lBAvailChannels");
+                available.SelectedIndices.Add(0);
+                available.SelectedIndices.Add(available.Items.Count - 1);
+                Find<Button>(form, "btnadd").PerformClick();
+                Find<Button>(form, "btnOk_Run").PerformClick();
+            });
+            LogJobclass job = form.NewLogJob;
+            try
+            {
+                Assert.Same(job, ProgramFixture.Elements[job.Name]);
+                Assert.True(app.OnUi(() => job.IsRunning));
+                Assert.True(ProgramFixture.WaitFor(() => app.OnUi(() => job.HasEnded), 20000), "job did not end");
+                Assert.False(app.OnUi(() => job.IsRunning));
+                Assert.True(app.OnUi(() => job.AllDataSaved));
+
+                string[] lines = File.ReadAllLines(file, Encoding.Unicode);
+                Assert.Equal(2, lines[0].Split(new[] { "time" }, StringSplitOptions.None).Length - 1);
+                Assert.InRange(lines.Length - 1, 4, 6);
+                foreach (string row in lines.Skip(1))
+                {
+                    string[] cells = row.Split(';');
+                    Assert.InRange(double.Parse(cells[1]), 10, 40);
+                    Assert.InRange(double.Parse(cells[3]), 10, 40);
+                }
+            }
+            finally
+            {
+                app.OnUi(() => job.Delete(null, null));
+                File.Delete(file);
+            }
+            Assert.False(ProgramFixture.Elements.ContainsKey(job.Name));
+        }
+
+        [Fact]
+        public void IntervalBelowTheSmallestIsRefusedWithTheFormsMessage()
+        {
+            var form = OpenForm();
+            try
+            {
+                TimeSpan before = app.OnUi(() => form.NewLogJob.LogInterval);
+                app.Main.BeginInvoke(new Action(() => Enter(form, "txtLogInterval", "00:00:00.1")));
+                Form message = null;
+                Assert.True(ProgramFixture.WaitFor(() => (message = app.OnUi(() =>
+                    Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Interval zu klein"))) != null, 5000), "no message");
+                app.OnUi(() => message.Close());
+                Assert.True(ProgramFixture.WaitFor(() => app.OnUi(() => Find<TextBoxRevert>(form, "txtLogInterval").Text) == before.ToString(), 5000));
+                Assert.Equal(before, app.OnUi(() => form.NewLogJob.LogInterval));
+            }
+            finally
+            {
+                app.OnUi(() => Find<Button>(form, "btnCancel").PerformClick());
+            }
+        }
+    }
+}
