@@ -365,6 +365,7 @@ namespace AlreTia.ModuleProperties {
             }
             _limit.Min = newValue;
             UpdatetxtLow();
+            LimitOK = CheckLimits(_limit.Max, _limit.Min) == LimitFail.LIMITOK;
             OnLowChanged(null);
             // Re-validates the high box, because a new low can make the order valid or invalid.
             // The Sender check stops the two handlers from calling each other endlessly.
@@ -395,6 +396,7 @@ namespace AlreTia.ModuleProperties {
             }
             _limit.Max = newValue;
             UpdatetxtHigh();
+            LimitOK = CheckLimits(_limit.Max, _limit.Min) == LimitFail.LIMITOK;
             OnHighChanged(null);
             // Mirror of the low handler. It re-checks the low box once, with txtHigh as sender to
             // stop the recursion.
