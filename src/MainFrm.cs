@@ -358,7 +358,7 @@ namespace AlreTia
                 // from earlier loads are applied again.
                 dt_Profile.ReadXml(ProfileFileName);
             }
-            catch(InvalidOperationException)
+            catch (Exception ex) when (ex is InvalidOperationException || ex is System.Xml.XmlException)
             {
                 MessageBox.Show("Konnte Datei '" + Path.GetFileNameWithoutExtension(ProfileFileName) + "' nicht lesen, falsches Format!", "Feher!", MessageBoxButtons.OK);
                 return false;
