@@ -51,7 +51,7 @@ namespace AlreTia.Tests
 
         public ProgramFixture() : this("/dev/ttyUSB9") { }
 
-        protected ProgramFixture(string port)
+        internal ProgramFixture(string port)
         {
             Bus = new Simulator(port, "1:4", "2:8");
             var shown = new ManualResetEventSlim();
@@ -90,11 +90,17 @@ namespace AlreTia.Tests
             return true;
         }
 
-        public virtual void Dispose()
+        /// <summary>Closes the main window as its user does and waits for the UI thread to end.</summary>
+        public bool Close()
         {
             if (Main != null && !Main.IsDisposed)
-                OnUi(() => Main.Close());
-            _ui.Join(30000);
+                Main.BeginInvoke(new Action(Main.Close));
+            return _ui.Join(30000);
+        }
+
+        public void Dispose()
+        {
+            Close();
             Bus.Dispose();
         }
     }

@@ -50,7 +50,7 @@ namespace AlreTia.Tests
             finally
             {
                 app.OnUi(() => { a.visuals.SetSeriesName_Text(nameA); b.visuals.SetSeriesName_Text(nameB); });
-                app.OnUi(() => hidden.DropDownItems[0].PerformClick());
+                app.OnUi(() => { if (hidden.DropDownItems.Count > 0) hidden.DropDownItems[0].PerformClick(); });
                 File.Delete(file + ".ftprofile");
             }
             Assert.True(app.OnUi(() => modules[1].Enabled && !hidden.Visible));

@@ -202,6 +202,8 @@ namespace AlreTia.Devices
         /// </summary>
         public void SetSeriesName_Text(string NewName)
         {
+            // The name shown so far becomes the old name, as entering the box does.
+            txtSeriesName.SaveText(null, null);
             txtSeriesName.Text = NewName;
             ChannelNameChange(txtSeriesName, null);
         }
