@@ -54,6 +54,8 @@ namespace AlreTia.Tests
                 File.Delete(file + ".ftprofile");
             }
             Assert.True(app.OnUi(() => modules[1].Enabled && !hidden.Visible));
+            double shownAt = app.OnUi(() => b.Temperature.XValue);
+            Assert.True(ProgramFixture.WaitFor(() => app.OnUi(() => b.Temperature.XValue) > shownAt, 10000), "shown module does not poll");
         }
 
         [Fact]

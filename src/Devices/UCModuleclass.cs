@@ -228,6 +228,10 @@ namespace AlreTia.Devices
             Visible = true;
             Enabled = true;
             _modul.Enabled = true;
+            // A hidden module stopped polling; it starts again when its automatic update is on.
+            MenuItem[] tempupdate = CMSModule.MenuItems.Find("tempupdate", true);
+            if (tempupdate.Length > 0 && tempupdate[0].Checked)
+                _modul.Start(this, null);
             // Same visibility rule as HideModule, run after this module is re-enabled.
             if (_modul.COM.visuals.EnabledCount == 0)
                 _modul.COM.visuals.Visible = false;
