@@ -13,7 +13,7 @@ namespace AlreTia.Tests
         private readonly ProgramFixture app;
         public ModuleSettingsTests(ProgramFixture fixture) { app = fixture; }
 
-        private UCChannelProperties Panel(int chnr)
+        internal UCChannelProperties Panel(int chnr)
         {
             var panel = app.OnUi(() =>
             {
@@ -30,7 +30,7 @@ namespace AlreTia.Tests
         }
 
         /// <summary>Types into a box of a value control and leaves the box and the control, as focus does.</summary>
-        private void Type(Control value, string box, string text) => app.OnUi(() =>
+        internal void Type(Control value, string box, string text) => app.OnUi(() =>
         {
             var t = (TextBoxRevert)value.Controls.Find(box, true)[0];
             t.SaveText(null, null);
@@ -80,6 +80,39 @@ namespace AlreTia.Tests
             System.Threading.Thread.Sleep(2000);
             Assert.Equal(0, app.OnUi(() => ch.ReadedAnalog.Min));
             Assert.Equal(100, app.OnUi(() => ch.ReadedAnalog.Max));
+        }
+    }
+
+    [Collection("program")]
+    public class ModuleSettingsCopyTests
+    {
+        private readonly ProgramFixture app;
+        public ModuleSettingsCopyTests(ProgramFixture fixture) { app = fixture; }
+
+        [Fact]
+        public void RelayRangeTakenForTheModuleReachesEveryChannel()
+        {
+            var settings = new ModuleSettingsTests(app);
+            var panel = settings.Panel(1);
+            var module = panel.Channel.Module;
+            var relais = app.OnUi(() => (UC2Limits_Double)panel.Controls.Find("uc2Relais", true)[0]);
+            void CopyToModule(string low, string high)
+            {
+                settings.Type(relais, "txtLow", low);
+                settings.Type(relais, "txtHigh", high);
+                app.OnUi(() => relais.ContextMenu.MenuItems[1].PerformClick());
+            }
+            bool AllAre(double low, double high) => app.OnUi(() => module.Channels.All(c => c.ReadedRelais.Min == low && c.ReadedRelais.Max == high));
+            try
+            {
+                CopyToModule("22", "33");
+                Assert.True(ProgramFixture.WaitFor(() => AllAre(22, 33), 10000), "relay range not on every channel");
+            }
+            finally
+            {
+                CopyToModule("20", "30");
+                ProgramFixture.WaitFor(() => AllAre(20, 30), 10000);
+            }
         }
     }
 
