@@ -16,10 +16,12 @@ namespace AlreTia.Tests
         [Fact]
         public void ClosingIsRefusedWhileALogJobRuns()
         {
+            string file = Path.Combine(Path.GetTempPath(), "schliessen_" + Guid.NewGuid().ToString("N") + ".csv");
             var job = app.OnUi(() =>
             {
                 var j = new LogJobclass();
                 j.AddChannel(app.Com.Modules[0].Channels[0]);
+                Assert.True(j.SetLogFile(file) && j.CreateLogFile());
                 ProgramFixture.Elements.Add(j.Name, j);
                 j.Start();
                 return j;
@@ -33,6 +35,7 @@ namespace AlreTia.Tests
             finally
             {
                 app.OnUi(() => { job.Stop(); ProgramFixture.Elements.Remove(job.Name); job.Dispose(); });
+                File.Delete(file);
             }
         }
     }

@@ -13,22 +13,14 @@ namespace AlreTia.Tests
         private readonly ProgramFixture app;
         public DiagramTests(ProgramFixture fixture) { app = fixture; }
 
-        private static T Find<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true)[0];
-
         [Fact]
         public void DiagramFromTheDialogPollsItsChannelsAndScalesToTheirValues()
         {
             var form = app.OnUi(() => { app.Main.newDiagram_Click(null, null); return (frmDiagram)Application.OpenForms["newDiagramForm"]; });
             app.OnUi(() =>
             {
-                var interval = Find<TextBoxRevert>(form, "txtLogInterval");
-                interval.Text = "00:00:02";
-                interval.OnLeave(EventArgs.Empty);
-                var available = Find<ListBox>(form, "lBAvailChannels");
-                available.SelectedIndices.Add(0);
-                available.SelectedIndices.Add(available.Items.Count - 1);
-                Find<Button>(form, "btnadd").PerformClick();
-                Find<Button>(form, "btnOk").PerformClick();
+                ProgramFixture.Type(ProgramFixture.Find<TextBoxRevert>(form, "txtLogInterval"), "00:00:02");
+                ProgramFixture.PickChannelsAndPress(form, "btnOk");
             });
             Diagramclass diagram = form.NewDiagram;
             try

@@ -79,6 +79,26 @@ namespace AlreTia.Tests
 
         public void Click(string menuItem) => OnUi(() => Field<ToolStripMenuItem>(menuItem).PerformClick());
 
+        public static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true)[0];
+
+        /// <summary>Types into a box and leaves it, as the user does (Enter or focus change).</summary>
+        public static void Type(TextBoxRevert box, string text)
+        {
+            box.SaveText(null, null);
+            box.Text = text;
+            box.OnLeave(EventArgs.Empty);
+        }
+
+        /// <summary>Moves the first and the last available channel of a channel dialog to its own list and presses a button.</summary>
+        public static void PickChannelsAndPress(Form dialog, string button)
+        {
+            var available = Find<ListBox>(dialog, "lBAvailChannels");
+            available.SelectedIndices.Add(0);
+            available.SelectedIndices.Add(available.Items.Count - 1);
+            Find<Button>(dialog, "btnadd").PerformClick();
+            Find<Button>(dialog, button).PerformClick();
+        }
+
         public static bool WaitFor(Func<bool> condition, int timeoutMs)
         {
             var sw = Stopwatch.StartNew();

@@ -13,19 +13,10 @@ namespace AlreTia.Tests
         private readonly ProgramFixture app;
         public LogJobTests(ProgramFixture fixture) { app = fixture; }
 
-        private static T Find<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true)[0];
-
         private frmLogJob OpenForm() =>
             app.OnUi(() => { app.Main.newLogJob_Click(null, null); return (frmLogJob)Application.OpenForms["newLogJobForm"]; });
 
-        private void Enter(frmLogJob form, string box, string text) => app.OnUi(() =>
-        {
-            var t = Find<TextBoxRevert>(form, box);
-            t.Focus();
-            t.SaveText(null, null);
-            t.Text = text;
-            t.OnLeave(EventArgs.Empty);
-        });
+        private void Enter(frmLogJob form, string box, string text) => app.OnUi(() => ProgramFixture.Type(ProgramFixture.Find<TextBoxRevert>(form, box), text));
 
         [Fact]
         public void LogJobWritesItsFileAndEndsAfterItsDuration()
@@ -36,14 +27,7 @@ namespace AlreTia.Tests
             Enter(form, "txtWriteInterval", "00:00:02");
             Enter(form, "txtDuration", "00:00:05");
             Enter(form, "txtLogFile", file);
-            app.OnUi(() =>
-            {
-                var available = Find<ListBox>(form, "lBAvailChannels");
-                available.SelectedIndices.Add(0);
-                available.SelectedIndices.Add(available.Items.Count - 1);
-                Find<Button>(form, "btnadd").PerformClick();
-                Find<Button>(form, "btnOk_Run").PerformClick();
-            });
+            app.OnUi(() => ProgramFixture.PickChannelsAndPress(form, "btnOk_Run"));
             LogJobclass job = form.NewLogJob;
             try
             {
@@ -83,12 +67,12 @@ namespace AlreTia.Tests
                 Assert.True(ProgramFixture.WaitFor(() => (message = app.OnUi(() =>
                     Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Interval zu klein"))) != null, 5000), "no message");
                 app.OnUi(() => message.Close());
-                Assert.True(ProgramFixture.WaitFor(() => app.OnUi(() => Find<TextBoxRevert>(form, "txtLogInterval").Text) == before.ToString(), 5000));
+                Assert.True(ProgramFixture.WaitFor(() => app.OnUi(() => ProgramFixture.Find<TextBoxRevert>(form, "txtLogInterval").Text) == before.ToString(), 5000));
                 Assert.Equal(before, app.OnUi(() => form.NewLogJob.LogInterval));
             }
             finally
             {
-                app.OnUi(() => Find<Button>(form, "btnCancel").PerformClick());
+                app.OnUi(() => ProgramFixture.Find<Button>(form, "btnCancel").PerformClick());
             }
         }
     }

@@ -51,13 +51,7 @@ namespace AlreTia.Tests
             string otherName = app.OnUi(() => other.Name);
             string newName = "Rücklauf " + Guid.NewGuid().ToString("N").Substring(0, 4);
             TextBoxRevert box = app.OnUi(() => (TextBoxRevert)ch.visuals.Controls.Find("txtSeriesName", true)[0]);
-            string Rename(string text) => app.OnUi(() =>
-            {
-                box.SaveText(null, null);
-                box.Text = text;
-                box.OnLeave(EventArgs.Empty);
-                return ch.Name;
-            });
+            string Rename(string text) => app.OnUi(() => { ProgramFixture.Type(box, text); return ch.Name; });
 
             string oldName = app.OnUi(() => ch.Name);
             Assert.Equal(newName, Rename(newName));

@@ -32,10 +32,7 @@ namespace AlreTia.Tests
         /// <summary>Types into a box of a value control and leaves the box and the control, as focus does.</summary>
         internal void Type(Control value, string box, string text) => app.OnUi(() =>
         {
-            var t = (TextBoxRevert)value.Controls.Find(box, true)[0];
-            t.SaveText(null, null);
-            t.Text = text;
-            t.OnLeave(EventArgs.Empty);
+            ProgramFixture.Type(ProgramFixture.Find<TextBoxRevert>(value, box), text);
             typeof(Control).GetMethod("OnLeave", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(value, new object[] { EventArgs.Empty });
         });

@@ -11,15 +11,9 @@ namespace AlreTia.Tests
         private readonly ProgramFixture app;
         public OptionsTests(ProgramFixture fixture) { app = fixture; }
 
-        private static T Find<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true)[0];
+        private static T Find<T>(Control form, string name) where T : Control => ProgramFixture.Find<T>(form, name);
 
-        private void Enter(Form form, string box, string text) => app.OnUi(() =>
-        {
-            var t = Find<TextBoxRevert>(form, box);
-            t.SaveText(null, null);
-            t.Text = text;
-            t.OnLeave(EventArgs.Empty);
-        });
+        private void Enter(Form form, string box, string text) => app.OnUi(() => ProgramFixture.Type(Find<TextBoxRevert>(form, box), text));
 
         private Form Open()
         {
