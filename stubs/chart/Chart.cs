@@ -19,7 +19,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public Chart()
         {
             ChartAreas = new ChartAreaCollection(this);
-            Series = new SeriesCollection();
+            Series = new SeriesCollection(this);
             BackColor = Color.White;
             DoubleBuffered = true;
             SetStyle(ControlStyles.ResizeRedraw, true);
@@ -27,6 +27,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         public ChartAreaCollection ChartAreas { get; private set; }
         public SeriesCollection Series { get; private set; }
+
+        internal void SeriesChanged(object sender, EventArgs e)
+        {
+            if (InvokeRequired) { if (IsHandleCreated) BeginInvoke(new Action(Invalidate)); }
+            else Invalidate();
+        }
 
         public void BeginInit() { }
         public void EndInit() { }
@@ -127,6 +133,24 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class SeriesCollection : Collection<Series>
     {
+        private readonly Chart _chart;
+
+        internal SeriesCollection(Chart chart) { _chart = chart; }
+
+        protected override void InsertItem(int index, Series item)
+        {
+            item.Changed += _chart.SeriesChanged;
+            base.InsertItem(index, item);
+            _chart.Invalidate();
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            this[index].Changed -= _chart.SeriesChanged;
+            base.RemoveItem(index);
+            _chart.Invalidate();
+        }
+
         public Series this[string name]
         {
             get { return this.FirstOrDefault(s => s.Name == name); }

@@ -31,6 +31,9 @@ namespace System.Windows.Forms.DataVisualization.Charting
     public class DataPointCollection : IEnumerable<DataPoint>
     {
         private readonly List<DataPoint> _points = new List<DataPoint>();
+        private readonly Series _series;
+
+        internal DataPointCollection(Series series) { _series = series; }
 
         public int Count { get { return _points.Count; } }
 
@@ -42,7 +45,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         public int AddXY(double xValue, double yValue)
         {
-            _points.Add(new DataPoint(xValue, yValue));
+            Add(new DataPoint(xValue, yValue));
             return _points.Count - 1;
         }
 
@@ -52,9 +55,9 @@ namespace System.Windows.Forms.DataVisualization.Charting
             return AddXY(xValue.ToOADate(), yValue);
         }
 
-        public void Add(DataPoint point) { _points.Add(point); }
-        public void RemoveAt(int index) { _points.RemoveAt(index); }
-        public void Clear() { _points.Clear(); }
+        public void Add(DataPoint point) { _points.Add(point); _series.OnChanged(); }
+        public void RemoveAt(int index) { _points.RemoveAt(index); _series.OnChanged(); }
+        public void Clear() { _points.Clear(); _series.OnChanged(); }
 
         public IEnumerator<DataPoint> GetEnumerator() { return _points.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return _points.GetEnumerator(); }
@@ -62,7 +65,9 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class Series : IDisposable
     {
-        public Series() { Points = new DataPointCollection(); Enabled = true; BorderWidth = 1; }
+        private bool _enabled = true;
+
+        public Series() { Points = new DataPointCollection(this); BorderWidth = 1; }
         public Series(string name) : this() { Name = name; }
 
         public DataPointCollection Points { get; private set; }
@@ -76,17 +81,22 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public int BorderWidth { get; set; }
         public Color MarkerColor { get; set; }
         public Color LabelForeColor { get; set; }
-        public bool Enabled { get; set; }
+        public bool Enabled
+        {
+            get { return _enabled; }
+            set { _enabled = value; OnChanged(); }
+        }
         public string Legend { get; set; }
 
         public void Dispose() { }
+
+        /// <summary>Raised when points or the visibility change, so that the charts showing the series redraw.</summary>
+        internal event EventHandler Changed;
+        internal void OnChanged() { Changed?.Invoke(this, EventArgs.Empty); }
     }
 
     public class Legend
     {
-        public Legend() { }
-        public Legend(string name) { Name = name; }
         public string Name { get; set; }
-        public bool Enabled { get; set; }
     }
 }
