@@ -26,7 +26,6 @@ namespace AlreTia
         private TimeSpan _loggedBefore;
         private DateTime _startedAt;
         private int _samples;
-        private int _jobnumber;
 
         /// <summary>Sperre für die Serien, solange LogJobToFile sie liest.</summary>
         public object LockChannels = new object();
@@ -66,11 +65,11 @@ namespace AlreTia
 
         public LogJobclass()
         {
-            _jobnumber = 1;
+            int jobnumber = 1;
             do
             {
-                Name = "LogJob_" + String.Format("{0:D3}", _jobnumber);
-                _jobnumber++;
+                Name = "LogJob_" + String.Format("{0:D3}", jobnumber);
+                jobnumber++;
             } while (MainFrm.ObjectNameExists(this, null) == true);
 
             userdataclass ud = MainFrm.FT_UserData;
