@@ -28,14 +28,14 @@ namespace AlreTia
             {
                 long s = _stopwatch.ElapsedTicks;
                 DateTimePreciseSafeImmutable immutable = _immutable;
+                DateTime t_base_new = immutable._t_base.AddTicks((s - immutable._s_observed) * TimeSpan.TicksPerSecond / immutable._stopWatchFrequency);
                 if (s < immutable._s_observed + _synchronizePeriodStopwatchTicks)
-                    return immutable._t_base.AddTicks((s - immutable._s_observed) * TimeSpan.TicksPerSecond / immutable._stopWatchFrequency);
+                    return t_base_new;
 
                 // Abgleich mit der Systemuhr: die neue Basis ist die bisher berechnete Zeit (kein
                 // Sprung); die Frequenz wird so gewählt, dass die berechnete Zeit bis zum nächsten
                 // Abgleich die Systemuhr einholt.
                 DateTime t = DateTime.UtcNow;
-                DateTime t_base_new = immutable._t_base.AddTicks((s - immutable._s_observed) * TimeSpan.TicksPerSecond / immutable._stopWatchFrequency);
                 if (Math.Abs((t - t_base_new).Ticks) > TimeSpan.TicksPerSecond / 10)
                     t_base_new = t;
                 long periodTicks = _synchronizePeriodStopwatchTicks * TimeSpan.TicksPerSecond / Stopwatch.Frequency;

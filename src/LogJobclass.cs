@@ -199,21 +199,24 @@ namespace AlreTia
         public void Stop()
         {
             if (!IsRunning) return;
+            Halt();
+            visuals.JobPaused();
+        }
+
+        /// <summary>Hält die Timer an und schreibt die geloggte Zeit fort.</summary>
+        private void Halt()
+        {
             timerLog.Stop();
             timerWrite.Stop();
             _loggedBefore = LoggingDuration;
             IsRunning = false;
-            visuals.JobPaused();
         }
 
         private void timerLog_Tick(object sender, EventArgs e)
         {
             if (LogDuration.TotalSeconds > 0 && LoggingDuration >= LogDuration)
             {
-                timerLog.Stop();
-                timerWrite.Stop();
-                _loggedBefore = LoggingDuration;
-                IsRunning = false;
+                Halt();
                 HasEnded = true;
                 visuals.JobEnded();
                 return;
@@ -245,9 +248,7 @@ namespace AlreTia
         {
             if (disposed) return;
             disposed = true;
-            timerLog.Stop();
-            timerWrite.Stop();
-            IsRunning = false;
+            Halt();
             WillDispose?.Invoke(this, null);
             for (int i = 0; i < Jobs.Count; i++)
             {
