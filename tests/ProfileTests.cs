@@ -40,7 +40,10 @@ namespace AlreTia.Tests
                 app.OnUi(() => { a.visuals.SetSeriesName_Text(nameA); b.visuals.SetSeriesName_Text(nameB); modules[1].visuals.ShowModule(null, null); });
                 Assert.False(app.OnUi(() => hidden.Visible));
 
-                Assert.True((bool)Call("LoadProfile", file + ".ftprofile"));
+                // Geräte → Profil laden: FileOk runs while the dialog is open, and Mono then disables the main window.
+                app.OnUi(() => { app.Main.Enabled = false; app.Field<OpenFileDialog>("openProfileDialog").FileName = file + ".ftprofile"; });
+                try { Call("openProfileDialog_FileOk", null, new System.ComponentModel.CancelEventArgs()); }
+                finally { app.OnUi(() => app.Main.Enabled = true); }
                 Assert.Equal("Kessel", app.OnUi(() => a.Name));
                 Assert.Equal("Speicher", app.OnUi(() => b.Name));
                 Assert.False(app.OnUi(() => modules[1].Enabled || modules[1].visuals.Visible));

@@ -24,6 +24,10 @@ namespace AlreTia.Devices
         /// </summary>
         public string ModuleSerial { get { return _modul.Serial; } }
         /// <summary>
+        /// Returns whether the module is shown, whatever the Enabled state of its parents
+        /// </summary>
+        public bool ModuleEnabled { get { return _modul.Enabled; } }
+        /// <summary>
         /// returns the Adress of the Hosting SplitterPanel
         /// </summary>
         public SplitterPanel Channels { get { return ModuleContainer.Panel2; } }

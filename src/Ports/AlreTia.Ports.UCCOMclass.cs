@@ -45,10 +45,10 @@ namespace AlreTia.Ports
             get
             {
                 int c = 0;
-                // Control.Enabled is false whenever a parent is disabled, so a disabled panel
-                // counts 0.
+                // Each module counts by its own flag, which HideModule, ShowModule and LoadProfile
+                // set; Control.Enabled also reads false while a parent or the form is disabled.
                 foreach (UCModuleclass w in groupBox.Controls.OfType<UCModuleclass>())
-                    if (w.Enabled) c++;
+                    if (w.ModuleEnabled) c++;
                 return c;
             }
         }
