@@ -186,6 +186,10 @@ namespace AlreTia
             if (IsRunning || HasEnded) return;
             IsRunning = true;
             _startedAt = DateTime.Now;
+            // "Verstrichene Zeit loggen": die Zeiten der Serien zählen ab dem ersten Start.
+            if (LogElapsed && _samples == 0)
+                foreach (Seriesclass s in serien)
+                    s.SetXOffset(-_startedAt.ToOADate());
             timerLog.Interval = Math.Max(1, (int)LogInterval.TotalMilliseconds);
             timerWrite.Interval = Math.Max(1, (int)LogWriteInterval.TotalMilliseconds);
             visuals.JobStarted();

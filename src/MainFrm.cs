@@ -1014,7 +1014,7 @@ namespace AlreTia
                     Diagramclass diag = new Diagramclass(logJob);
 
                     diag.Name = "Diagramm " + logJob.Name;
-                    diag.visuals.Text = diag.Name;
+                    diag.visuals.Text = diag.visuals.Name = diag.Name;
 
                     // Order matters when the job is disposed: the diagram deletes itself first,
                     // then LogJobDelete removes both entries and the menu items.

@@ -56,6 +56,51 @@ namespace AlreTia.Tests
         }
 
         [Fact]
+        public void ElapsedTimeIsLoggedFromTheJobsStart()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "logjobelapsed_" + Guid.NewGuid().ToString("N") + ".csv");
+            var form = OpenForm();
+            Enter(form, "txtLogInterval", "00:00:01");
+            Enter(form, "txtWriteInterval", "00:00:01");
+            Enter(form, "txtDuration", "00:00:02");
+            Enter(form, "txtLogFile", file);
+            app.OnUi(() => ProgramFixture.Find<CheckBox>(form, "cBLogelapsed").Checked = true);
+            app.OnUi(() => ProgramFixture.PickChannelsAndPress(form, "btnOk_Run"));
+            LogJobclass job = form.NewLogJob;
+            try
+            {
+                Assert.True(ProgramFixture.WaitFor(() => app.OnUi(() => job.HasEnded && job.AllDataSaved), 20000), "job did not end");
+                string firstTime = File.ReadAllLines(file, Encoding.Unicode)[1].Split(';')[0];
+                Assert.InRange(DateTime.Parse(firstTime) - DateTime.FromOADate(0), TimeSpan.Zero, TimeSpan.FromMinutes(1));
+            }
+            finally
+            {
+                app.OnUi(() => job.Delete(null, null));
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void DoubleClickOnThePreviewShowsAndHidesTheJobDiagram()
+        {
+            var form = OpenForm();
+            app.OnUi(() => ProgramFixture.PickChannelsAndPress(form, "btnOk"));
+            LogJobclass job = form.NewLogJob;
+            var doubleClick = typeof(UCLogJobclass).GetMethod("previewdiagram_MouseDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            try
+            {
+                app.OnUi(() => doubleClick.Invoke(job.visuals, new object[] { null, null }));
+                Assert.True(app.OnUi(() => ((Diagramclass)ProgramFixture.Elements["Diagramm " + job.Name]).visuals.Visible));
+                app.OnUi(() => doubleClick.Invoke(job.visuals, new object[] { null, null }));
+                Assert.False(app.OnUi(() => ((Diagramclass)ProgramFixture.Elements["Diagramm " + job.Name]).visuals.Visible));
+            }
+            finally
+            {
+                app.OnUi(() => job.Delete(null, null));
+            }
+        }
+
+        [Fact]
         public void IntervalBelowTheSmallestIsRefusedWithTheFormsMessage()
         {
             var form = OpenForm();
