@@ -1166,6 +1166,12 @@ namespace AlreTia
                 {
                     Diagramclass diag = form.NewDiagram;
 
+                    // The box and the window were labelled when the diagram was built, before the
+                    // dialog took its name and interval.
+                    diag.visuals.Text = diag.Name;
+                    diag.visuals.Box.Text = "Diagramm: " + diag.Name;
+                    diag.visuals.Box.Controls["lblInterval"].Text = "Interval: " + diag.LogInterval.TotalSeconds.ToString() + " s";
+
                     diag.WillDispose += new EventHandler<EventArgs>(DiagramDelete);
 
                     // The new box goes 6 px below the lowest existing box. ReArrangeBoxes restacks

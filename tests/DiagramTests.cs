@@ -19,14 +19,17 @@ namespace AlreTia.Tests
             var form = app.OnUi(() => { app.Main.newDiagram_Click(null, null); return (frmDiagram)Application.OpenForms["newDiagramForm"]; });
             app.OnUi(() =>
             {
-                ProgramFixture.Type(ProgramFixture.Find<TextBoxRevert>(form, "txtLogInterval"), "00:00:02");
+                ProgramFixture.Type(ProgramFixture.Find<TextBoxRevert>(form, "txtDiagramName"), "Heizung");
+                ProgramFixture.Type(ProgramFixture.Find<TextBoxRevert>(form, "txtLogInterval"), "00:00:01");
                 ProgramFixture.PickChannelsAndPress(form, "btnOk");
             });
             Diagramclass diagram = form.NewDiagram;
             try
             {
                 Assert.Same(diagram, ProgramFixture.Elements[diagram.Name]);
-                Assert.Equal(TimeSpan.FromSeconds(2), diagram.LogInterval);
+                Assert.Equal(TimeSpan.FromSeconds(1), diagram.LogInterval);
+                Assert.Equal(("Heizung", "Diagramm: Heizung", "Interval: 1 s"), app.OnUi(() =>
+                    (diagram.visuals.Text, diagram.visuals.Box.Text, diagram.visuals.Box.Controls["lblInterval"].Text)));
                 List<Seriesclass> series() => app.OnUi(() => diagram.visuals.Diagram.Series.OfType<Seriesclass>().Where(s => s.Parent == diagram).ToList());
                 Assert.Equal(2, series().Count);
                 Assert.True(ProgramFixture.WaitFor(() => app.OnUi(() => series().All(s => s.Points.Count >= 3)), 15000), "diagram did not poll");
