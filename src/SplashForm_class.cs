@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
@@ -42,6 +43,19 @@ namespace AlreTia
                 Dock = DockStyle.Fill,
                 BorderStyle = BorderStyle.FixedSingle
             });
+        }
+
+        /// <summary>
+        /// Endet die Suche, bevor es den Startbildschirm gibt (etwa ganz ohne seriellen Port), ging
+        /// Program.splashScreenClose ins Leere; das Hauptmenü ist dann schon wieder frei, und der
+        /// Startbildschirm schließt sich selbst.
+        /// </summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            Form main = Application.OpenForms["MainFrm"];
+            if (main != null && main.MainMenuStrip.Enabled)
+                BeginInvoke(new Action(() => Program.splashScreenClose(this, e)));
         }
     }
 }
