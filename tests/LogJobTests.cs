@@ -18,17 +18,24 @@ namespace AlreTia.Tests
 
         private void Enter(frmLogJob form, string box, string text) => app.OnUi(() => ProgramFixture.Type(ProgramFixture.Find<TextBoxRevert>(form, box), text));
 
+        /// <summary>Logjobs → Neu erstellen with an interval of 1 s into a .csv file, then "OK und Starten".</summary>
+        private LogJobclass StartJob(string file, string writeInterval, string duration, bool elapsed)
+        {
+            var form = OpenForm();
+            Enter(form, "txtLogInterval", "00:00:01");
+            Enter(form, "txtWriteInterval", writeInterval);
+            Enter(form, "txtDuration", duration);
+            Enter(form, "txtLogFile", file);
+            app.OnUi(() => ProgramFixture.Find<CheckBox>(form, "cBLogelapsed").Checked = elapsed);
+            app.OnUi(() => ProgramFixture.PickChannelsAndPress(form, "btnOk_Run"));
+            return form.NewLogJob;
+        }
+
         [Fact]
         public void LogJobWritesItsFileAndEndsAfterItsDuration()
         {
             string file = Path.Combine(Path.GetTempPath(), "logjobtest_" + Guid.NewGuid().ToString("N") + ".csv");
-            var form = OpenForm();
-            Enter(form, "txtLogInterval", "00:00:01");
-            Enter(form, "txtWriteInterval", "00:00:02");
-            Enter(form, "txtDuration", "00:00:05");
-            Enter(form, "txtLogFile", file);
-            app.OnUi(() => ProgramFixture.PickChannelsAndPress(form, "btnOk_Run"));
-            LogJobclass job = form.NewLogJob;
+            LogJobclass job = StartJob(file, "00:00:02", "00:00:05", false);
             try
             {
                 Assert.Same(job, ProgramFixture.Elements[job.Name]);
@@ -59,14 +66,7 @@ namespace AlreTia.Tests
         public void ElapsedTimeIsLoggedFromTheJobsStart()
         {
             string file = Path.Combine(Path.GetTempPath(), "logjobelapsed_" + Guid.NewGuid().ToString("N") + ".csv");
-            var form = OpenForm();
-            Enter(form, "txtLogInterval", "00:00:01");
-            Enter(form, "txtWriteInterval", "00:00:01");
-            Enter(form, "txtDuration", "00:00:02");
-            Enter(form, "txtLogFile", file);
-            app.OnUi(() => ProgramFixture.Find<CheckBox>(form, "cBLogelapsed").Checked = true);
-            app.OnUi(() => ProgramFixture.PickChannelsAndPress(form, "btnOk_Run"));
-            LogJobclass job = form.NewLogJob;
+            LogJobclass job = StartJob(file, "00:00:01", "00:00:02", true);
             try
             {
                 Assert.True(ProgramFixture.WaitFor(() => app.OnUi(() => job.HasEnded && job.AllDataSaved), 20000), "job did not end");
