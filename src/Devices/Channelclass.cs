@@ -285,7 +285,7 @@ namespace AlreTia.Devices
             // same rule.
             if (_inmodule.NewImplementation("ReadTemperatureAveraging")>=_inmodule.FirmwareF)
             {
-                if (!_inmodule.COM.AddDeviceAnswer(_address, "#75 " + tmp.ToString("X1"), ReadTemperatureAveraging))
+                if (!_inmodule.COM.AddDeviceAnswer(_address, "#53 " + tmp.ToString("X1"), ReadTemperatureAveraging))
                 {
                     COMclass.Fehler.Enqueue(DateTime.Now + " RegisterCommands(): Registrierung von ReadTemperatureAveraging() fehlgeschlagen");
                     return false;
@@ -339,7 +339,7 @@ namespace AlreTia.Devices
             if (!_inmodule.COM.DelDeviceAnswer(_address, "#01 " + tmp.ToString("X1")))
             {                COMclass.Fehler.Enqueue(DateTime.Now + " DeRegisterCommands(): Deregistrierung von ReadAveragedTemperatures() fehlgeschlagen");            }
 
-            if (!_inmodule.COM.DelDeviceAnswer(_address, "#75 " + tmp.ToString("X1")))
+            if (!_inmodule.COM.DelDeviceAnswer(_address, "#53 " + tmp.ToString("X1")))
             {            COMclass.Fehler.Enqueue(DateTime.Now + " DeRegisterCommands(): Deregistrierung von ReadTemperatureAveraging() fehlgeschlagen");            }
 
             if (!_inmodule.COM.DelDeviceAnswer(_address, "#76"))
@@ -394,6 +394,9 @@ namespace AlreTia.Devices
             // none of them.
             if (disposing)
             {
+                // The port must no longer hand answers to this channel.
+                DeRegisterCommands();
+
                 if (_spectrum != null)
                 {_spectrum.Dispose();}
               
@@ -1071,7 +1074,7 @@ namespace AlreTia.Devices
         {
             if (sender != null && sender.GetType() == typeof(COMclass))
             {
-                if (_inmodule.NewImplementation("WriteRelaisOutputRange") < _inmodule.FirmwareF)
+                if (_inmodule.FirmwareF < _inmodule.NewImplementation("WriteRelaisOutputRange"))
                 {
                     //dann das modul-pendant aufrufen
                     _inmodule.WriteRelaisOutputRange(sender, e);

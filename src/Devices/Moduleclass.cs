@@ -74,12 +74,12 @@ namespace AlreTia.Devices
         /// There are 16 debug slots, filled in the order of the answer's tokens.
         /// </summary>
         private Int16[] _debugvars = new Int16[16];
-        private maxmin_class<Int16> _optemp;
+        private maxmin_class<Int16> _optemp = new maxmin_class<Int16>(0, 0);
         private bool _hasanalog;
-        private maxmin_class<double> _analog;
+        private maxmin_class<double> _analog = new maxmin_class<double>(0, 0);
         private maxmin_class<double> _setanalog;
         private bool _hasrelais;
-        private maxmin_class<double> _relais;
+        private maxmin_class<double> _relais = new maxmin_class<double>(0, 0);
         private maxmin_class<double> _setrelais;
 
         private object LockCom;
@@ -954,7 +954,7 @@ namespace AlreTia.Devices
                     {
                         lock (LockParams)
                         {
-                            _activech = _setactivech;
+                            _activech = _singleactive;
                         }
                     }
                     else
@@ -1114,7 +1114,7 @@ namespace AlreTia.Devices
                 COMEventArgs comargs = e as COMEventArgs;
                 if (comargs.GotAnswer)
                 {
-                    if ((comargs.Error.Contains("*FF")))
+                    if ((comargs.Error.Contains("*FF")) | (comargs.Answer == null))
                     {
                         Fehler.Enqueue(System.DateTime.Now + " " + _portname + "." + _address + ".ReadOperationTemperatureLimits(): Fehler im Befehl!");
                         return;
@@ -1318,7 +1318,7 @@ namespace AlreTia.Devices
                 COMEventArgs comargs = e as COMEventArgs;
                 if (comargs.GotAnswer)
                 {
-                    if ((comargs.Error.Contains("*00")) & (comargs.Answer == null) | (comargs.Error.Contains("*FF")))
+                    if ((comargs.Answer == null) | (comargs.Error.Contains("*FF")))
                     {
                         _moduleErrors.Add(ErrorState.ES_READRELAISOUTPUTRANGE);
                         Fehler.Enqueue(System.DateTime.Now + " " + _portname + "." + _address + ".ReadRelaisOutputRange(): Fehler im Befehl!");
@@ -1497,6 +1497,7 @@ namespace AlreTia.Devices
                 var ucjob = new Jobclass(this, new JobEventArgs(false));
                 ucjob.Job += ReadActiveChannels;
                 ucjob.visJob += UpdateActiveChannels;
+                _COM.JobQueue.Enqueue(ucjob);
                 ucjob = new Jobclass(this, new JobEventArgs(false));
                 ucjob.Job += ReadSerialnumber;
                 _COM.JobQueue.Enqueue(ucjob);
@@ -1560,11 +1561,13 @@ namespace AlreTia.Devices
                 return;
             if (disposing)
             {
+                timerUpdateTemperatures.Dispose();
+                DeRegisterInitCommands();
                 // Channels is null when init failed, so the channel clean-up only runs after a
                 // successful init.
                 if (Channels != null)
                 {
-                    DeRegisterInitCommands();
+                    DeRegisterCommands();
                     foreach (var ch in Channels)
                     {
                         ch.Dispose();
@@ -1586,7 +1589,7 @@ namespace AlreTia.Devices
                 {
                     _hasrelais = false;
                 }
-                _moduleErrors.TakeWhile(E => E == ErrorState.ES_READRELAISOUTPUTRANGE);
+                _moduleErrors = new ConcurrentBag<ErrorState>(_moduleErrors.Where(E => E != ErrorState.ES_READRELAISOUTPUTRANGE));
             }
             else
             { lock (LockParams) { _hasrelais = true; } }
@@ -1600,7 +1603,7 @@ namespace AlreTia.Devices
                 {
                     _hasanalog = false;
                 }
-                _moduleErrors.TakeWhile(E => E == ErrorState.ES_READANALOGOUTPUTRANGE);
+                _moduleErrors = new ConcurrentBag<ErrorState>(_moduleErrors.Where(E => E != ErrorState.ES_READANALOGOUTPUTRANGE));
             }
             else
             { lock (LockParams) { _hasanalog = true; } }

@@ -50,11 +50,11 @@ namespace AlreTia.Devices
         {
 
             // Channels 1 to 4 go in the first row and channels 5 and up in the second. Each slot
-            // is one control width, so channel 6 lands at x = 5 * Width, y = Height.
+            // is one control width, so channel 6 lands at x = Width, y = Height.
             int row = 0;
             if (_ch.ChNr > 4)
                 row = 1;
-            this.Location = new Point((_ch.ChNr - 1) * this.Width, row * this.Height);
+            this.Location = new Point(((_ch.ChNr - 1) % 4) * this.Width, row * this.Height);
         }
 
         /// <summary>
@@ -140,17 +140,16 @@ namespace AlreTia.Devices
 		{
             _ch = Channel;
             _mod = Module;
-            // Sets the same position as Arrange, but before InitializeComponent, so Width and
-            // Height are still the UserControl defaults here.
-            int row = 0;
-            if (_ch.ChNr > 4)
-                row = 1;
-            this.Location = new Point((_ch.ChNr - 1) * this.Width, row * this.Height);
-
 			//
 			// The InitializeComponent() call is required for Windows Forms designer support.
 			//
 			InitializeComponent();
+
+            // Sets the same position as Arrange, once InitializeComponent has set Width and Height.
+            int row = 0;
+            if (_ch.ChNr > 4)
+                row = 1;
+            this.Location = new Point(((_ch.ChNr - 1) % 4) * this.Width, row * this.Height);
 			
             CMSChannel = new ContextMenu();
 

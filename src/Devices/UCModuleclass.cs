@@ -247,12 +247,14 @@ namespace AlreTia.Devices
         }
         private void setStarted(object sender, EventArgs e)
         {
-            // Runs when the module starts. Swapping the handlers makes the next click call Stop.
+            // Runs when the module starts. Swapping the handlers makes the next click call Stop,
+            // and only once, however often the module was started before.
             MenuItem[] r = CMSModule.MenuItems.Find("tempupdate", true);
             if (r[0] != null)
             {
                 r[0].Checked = true;
                 r[0].Click -= _modul.Start;
+                r[0].Click -= _modul.Stop;
                 r[0].Click += _modul.Stop;
             }
         }
@@ -263,11 +265,12 @@ namespace AlreTia.Devices
         /// <param name="e"></param>
         public void setStopped(object sender, EventArgs e)
         {
-            // Runs when the module stops. The next click on "tempupdate" calls Start.
+            // Runs when the module stops. The next click on "tempupdate" calls Start, once.
             MenuItem[] r = CMSModule.MenuItems.Find("tempupdate", true);
             if (r[0] != null)
             {
                 r[0].Checked = false;
+                r[0].Click -= _modul.Start;
                 r[0].Click += _modul.Start;
                 r[0].Click -= _modul.Stop;
             }

@@ -196,7 +196,7 @@ namespace syteNix
                     lock (LockDEVandCOM)
                     {
                         COMhasFailed = true;
-                        DEVisOK = true;
+                        DEVisOK = false;
                     }
                 }
                 return false;
@@ -622,10 +622,10 @@ namespace syteNix
                             if ((posOfAI >= 4) && (answer[posOfAI - 4] == 'A'))
                                 posOfA = (posOfAI - 4);
 
-                            // The text from posOfA is the lookup key in DeviceAnswers. If there is
-                            // no space after '#', or the range runs past the end, the key is empty
-                            // and the line is dropped.
-                            try { address = answer.Substring(posOfA, answer.IndexOf(' ', posOfAI)); }
+                            // The text from posOfA up to the space after '#' is the lookup key in
+                            // DeviceAnswers. If there is no space after '#', the key is empty and
+                            // the line is dropped.
+                            try { address = answer.Substring(posOfA, answer.IndexOf(' ', posOfAI) - posOfA); }
                             catch (ArgumentOutOfRangeException) { address = String.Empty; }
 
                             if (address != String.Empty)
@@ -730,6 +730,10 @@ namespace syteNix
                         if (cnt-- == 0) break;
                         Thread.Sleep(20);
                     }
+
+                    // A search still running must not tick into disposed modules.
+                    if (InitTimer != null)
+                        InitTimer.Dispose();
 
                     if (Modules != null)
                         foreach (Moduleclass m in Modules) m.Dispose();
