@@ -17,6 +17,8 @@ namespace AlreTia
         private Dictionary<string, COMclass> dicCOMstoPulse = new Dictionary<string, COMclass>();
         private Timer timerUpdateValues = new Timer();
         private List<Seriesclass> serien = new List<Seriesclass>();
+        /// <summary>Source series given to AddSeries, released again by DelSeries.</summary>
+        private List<Seriesclass> sources = new List<Seriesclass>();
         private List<Jobclass> Jobs = new List<Jobclass>();
         private int mTimeIntervalMin = 1000; // time between read Temps ( delay)
         private maxmin_class<double> _yscale = new maxmin_class<double>(100, 0);
@@ -62,14 +64,14 @@ namespace AlreTia
             {
                 if (_xscaleupdateneeded == true)
                 {
+                    // The range spans the points of all series, from the inverted start values.
+                    _xscale = new maxmin_class<double>(double.MinValue, double.MaxValue);
                     foreach (var serie in serien)
                     {
                         if (serie.Points.Count > 0)
                         {
-                            // Each series with points overwrites the range, so the last non-empty
-                            // series in the list decides it.
-                            _xscale.Min = serie.Points[0].XValue;
-                            _xscale.Max = serie.Points.Last().XValue;
+                            _xscale.Min = Math.Min(_xscale.Min, serie.Points[0].XValue);
+                            _xscale.Max = Math.Max(_xscale.Max, serie.Points.Last().XValue);
                         }
                     }
                 }
@@ -165,6 +167,15 @@ namespace AlreTia
                 this.Stop();
                 // Dispose-Event
                 this.DoDispose(this, null);
+
+                // The source series stop feeding this chart's twins and forget this chart; the
+                // twins, owned by this chart, are disposed as below.
+                foreach (Seriesclass source in sources.ToArray())
+                {
+                    Seriesclass twin = serien.Find(s => s.Name == source.Name);
+                    DelSeries(source);
+                    twin?.Dispose();
+                }
                 
                 visuals.Dispose();  // delete all visualstuff evtl. needed from the user
 
@@ -250,6 +261,7 @@ namespace AlreTia
             // Registers this chart as a user of the source series, paired with FreedFrom in
             // DelSeries and Dispose.
             Serie.UsedBy(this);   // add myself to the reference list of the "source" series
+            sources.Add(Serie);
 
             //finally add the mySeries to the things we need to manage
             visuals.AddSeries(myNewSeries);
@@ -267,6 +279,7 @@ namespace AlreTia
                 Serie.OnNameChanged -= visuals.ChangeName;
                 Serie.OnPointAdded -= mySerie.Add;
                 Serie.FreedFrom(this); // remove the reference
+                sources.Remove(Serie);
 
                 visuals.DelSeries(mySerie);
                 serien.Remove(mySerie);
@@ -353,17 +366,17 @@ namespace AlreTia
                 try
                 {
                     // If no series matches, Find returns null and the call throws
-                    // NullReferenceException, not the caught ArgumentNullException.
+                    // NullReferenceException, which is reported like a missing argument.
                     mySerie = serien.Find(w ?? (w = S => S.Name == Serie.Name)).FreedFrom(this);  // break reference to this object
                     if (mySerie.Deletable == true)
                     {
                         Serie.OnNameChanged -= mySerie.ChangeName;
-                        Serie.OnPointAdded -= mySerie.PointAdded;
+                        Serie.OnPointAdded -= mySerie.Add;
                         serien.Remove(mySerie);
                         mySerie.Dispose();
                     }
                 }
-                catch (ArgumentNullException)
+                catch (Exception ex) when (ex is ArgumentNullException || ex is NullReferenceException)
                 {
                     COMclass.Fehler.Enqueue(DateTime.Now + " Die Serie " + Serie.Name + " befindet sich nicht im Diagramm " + this.Name + "!");
                 }
@@ -498,9 +511,8 @@ namespace AlreTia
                 serien.Add(myNewSeries);
                 MainFrm.AddChannelName(myNewSeries, null);
             }
-            // Returns true even when nothing was created; false only for an unknown series or
-            // operator combination.
-            return true;
+            // False for an unknown series or operator combination, and when nothing was created.
+            return created;
 
         }
 
@@ -517,10 +529,10 @@ namespace AlreTia
             set
             {
                 mLogInterval = value;
-                // Setting the interval also changes the poll period. Above one second, millisecond
+                // Setting the interval also changes the poll period. Below one second, millisecond
                 // saving is switched on but never switched off here.
                 timerUpdateValues.Interval = Convert.ToInt32(value.TotalMilliseconds);
-                if (timerUpdateValues.Interval > 1000) mSaveMilliSeconds = true;
+                if (timerUpdateValues.Interval < 1000) mSaveMilliSeconds = true;
             }
         }
 
@@ -563,8 +575,8 @@ namespace AlreTia
                 double val = Double.MaxValue;
                 foreach (Seriesclass chart in serien)
                 {
-                    // Throws on any series without points; TimeMax does the same through Last().
-                    if (val > chart.Points[0].XValue)
+                    // Series without points yet are left out, here and in TimeMax.
+                    if (chart.Points.Count > 0 && val > chart.Points[0].XValue)
                     {
                         val = chart.Points[0].XValue;
                     }
@@ -584,7 +596,7 @@ namespace AlreTia
                 double val = Double.MinValue;
                 foreach (var serie in serien)
                 {
-                    if (val < serie.Points.Last().XValue)
+                    if (serie.Points.Count > 0 && val < serie.Points.Last().XValue)
                     {
                         val = serie.Points.Last().XValue;
                     }

@@ -72,14 +72,14 @@ namespace AlreTia
             set { this.OldName = this._name; this._name = value; this._namechanged(this, null); }
         }
         private int _i_minmaxy;
-        private double _miny;
+        private double _miny = double.MaxValue;
         public double MinY
         {
             // Extrema are updated lazily and incrementally: only points added since the last query
             // are scanned.
             get { this.SearchExtrema(); return this._miny; }
         }
-        private double _maxy;
+        private double _maxy = double.MinValue;
         public double MaxY
         {
             get { this.SearchExtrema(); return this._maxy; }
