@@ -61,11 +61,11 @@ namespace AlreTia
             // space.
             string[] fparts = f.Split(' ');
 
-            char lastOperator, currOperator;
+            // The operator of the previous token, so the sequence is checked across tokens.
+            char lastOperator = '=', currOperator;
             int ret;
             foreach (string item in fparts)
             {
-                lastOperator = '=';
                 // Tokens without an operator character are not checked.
                 ret = item.IndexOfAny(AssignOps);
                 if (ret > -1)
@@ -114,13 +114,15 @@ namespace AlreTia
         private void btnplus_Click(object sender, EventArgs e)
         {
             // The first operand always starts with '=', whichever button was used, e.g. "=T1".
+            // Setting Text puts the caret at 0, so the insert position is kept.
+            int caret = txtFormula.SelectionStart;
             if (txtFormula.Text.Length == 0)
                 txtFormula.Text = "=" + lBMessreihen.Text;
             else
-                txtFormula.Text = txtFormula.Text.Insert(txtFormula.SelectionStart, " +" + lBMessreihen.Text);
+                txtFormula.Text = txtFormula.Text.Insert(caret, " +" + lBMessreihen.Text);
 
             // Move the caret past the " +" prefix and the name, e.g. 4 characters for "T1".
-            txtFormula.SelectionStart += lBMessreihen.Text.Length+2;
+            txtFormula.SelectionStart = caret + lBMessreihen.Text.Length+2;
             if (ParseFormula(txtFormula.Text))
                 btnOk.Enabled = true;
             else
@@ -129,11 +131,12 @@ namespace AlreTia
 
         private void btnminus_Click(object sender, EventArgs e)
         {
+            int caret = txtFormula.SelectionStart;
             if (txtFormula.Text.Length == 0)
                 txtFormula.Text = "=" + lBMessreihen.Text;
             else
-                txtFormula.Text = txtFormula.Text.Insert(txtFormula.SelectionStart, " -" + lBMessreihen.Text);
-            txtFormula.SelectionStart += lBMessreihen.Text.Length+2;
+                txtFormula.Text = txtFormula.Text.Insert(caret, " -" + lBMessreihen.Text);
+            txtFormula.SelectionStart = caret + lBMessreihen.Text.Length+2;
             if (ParseFormula(txtFormula.Text))
                 btnOk.Enabled = true;
             else
@@ -142,11 +145,13 @@ namespace AlreTia
 
         private void btnMittelwert_Click(object sender, EventArgs e)
         {
+            int caret = txtFormula.SelectionStart;
             if (txtFormula.Text.Length == 0)
                 txtFormula.Text = "=#(" + lBMessreihen.Text + ",5)";
             else
-                txtFormula.Text = txtFormula.Text.Insert(txtFormula.SelectionStart, " +#(" + lBMessreihen.Text + ",5)");
-            txtFormula.SelectionStart += lBMessreihen.Text.Length+2;
+                txtFormula.Text = txtFormula.Text.Insert(caret, " +#(" + lBMessreihen.Text + ",5)");
+            // " +#(" and ",5)" are seven characters besides the name.
+            txtFormula.SelectionStart = caret + lBMessreihen.Text.Length+7;
             if (ParseFormula(txtFormula.Text))
                 btnOk.Enabled = true;
             else

@@ -115,17 +115,20 @@ namespace AlreTia
         {
             if (sender.GetType() == typeof(Label))
             {
-                (sender as Label).Width = TextRenderer.MeasureText((sender as Label).Text, new Font((sender as Label).Font.Name, (sender as Label).Font.Size)).Width;
+                using (Font font = new Font((sender as Label).Font.Name, (sender as Label).Font.Size))
+                    (sender as Label).Width = TextRenderer.MeasureText((sender as Label).Text, font).Width;
                 return;
             }
             if (sender.GetType() == typeof(TextBox))
             {
-                (sender as TextBox).Width = TextRenderer.MeasureText((sender as TextBox).Text, new Font((sender as TextBox).Font.Name, (sender as TextBox).Font.Size)).Width;
+                using (Font font = new Font((sender as TextBox).Font.Name, (sender as TextBox).Font.Size))
+                    (sender as TextBox).Width = TextRenderer.MeasureText((sender as TextBox).Text, font).Width;
                 return;
             }
             if (sender.GetType() == typeof(RadioButton))
             {
-                (sender as RadioButton).Width = 20 + TextRenderer.MeasureText((sender as RadioButton).Text, new Font((sender as RadioButton).Font.Name, (sender as RadioButton).Font.Size)).Width;
+                using (Font font = new Font((sender as RadioButton).Font.Name, (sender as RadioButton).Font.Size))
+                    (sender as RadioButton).Width = 20 + TextRenderer.MeasureText((sender as RadioButton).Text, font).Width;
                 return;
             }
         }
@@ -518,9 +521,8 @@ namespace AlreTia
                             _index = 1;
                             while (_index < _arrsize)
                             {
-                                // Once a series is exhausted it adds nothing to later rows, so the
-                                // columns of a shorter series are simply left out and the
-                                // following series' columns shift left in those rows.
+                                // Once a series is exhausted its columns stay empty in later rows,
+                                // so the following series' columns keep their headers.
                                 if (more[_index - 1])
                                 {
                                     more[_index - 1] = _enums[_index - 1].MoveNext();
@@ -560,6 +562,9 @@ namespace AlreTia
                                             _line = _line + _separator + _data.YValues[_i].ToString("F2");
                                     }
                                 }
+                                // An exhausted series keeps its time and value columns, empty.
+                                if (!more[_index - 1])
+                                    _line += (_index <= 1 ? "" : _separator.ToString()) + _separator;
                                 _index++;
                             }
                             // The loop ends after the first pass in which no series delivered a
@@ -586,14 +591,18 @@ namespace AlreTia
             frmNeueMessreihe _frm = sender as frmNeueMessreihe;
 
             // Only an OK close is handled; the form is hidden while the formula is parsed and
-            // shown again if parsing fails, so the user can correct the formula.
+            // shown again, its closing cancelled, if parsing fails, so the user can correct the
+            // formula.
             if (_frm.DialogResult == System.Windows.Forms.DialogResult.OK)
             {
                 _frm.Hide();
                 if (diagram.ParseFormula(_frm.Formula, _frm.SeriesName))
                     _frm.Dispose();
                 else
+                {
+                    (e as FormClosingEventArgs).Cancel = true;
                     _frm.Show();
+                }
             }
         }
 
@@ -717,6 +726,12 @@ namespace AlreTia
 
             double axisYMove = 0;
             double axisYRangeMove = 0;
+            // An automatic (NaN) X limit becomes the diagram's data range, so the limits below can
+            // be read as dates and moved.
+            if (double.IsNaN(chart.ChartAreas[0].AxisX.Maximum))
+                chart.ChartAreas[0].AxisX.Maximum = diagram.XScale.Max.ToOADate();
+            if (double.IsNaN(chart.ChartAreas[0].AxisX.Minimum))
+                chart.ChartAreas[0].AxisX.Minimum = diagram.XScale.Min.ToOADate();
             // Plain wheel shifts the Y range by one major tick interval up or down; with Y locked
             // the wheel does nothing.
             if (System.Windows.Forms.Control.ModifierKeys == Keys.None)
@@ -882,14 +897,14 @@ namespace AlreTia
                     this.txtminx.Text = DateTime.FromOADate(chart.ChartAreas[0].AxisX.Minimum).ToString("dd'.'MM'.'yyyy HH':'mm':'ss");
                 }
                 catch (ArgumentException)
-                { txtminx.Text = diagram.XScale.Min.ToString(@"dd\.MM\.yyyy hh\:mm\:ss"); }
+                { txtminx.Text = diagram.XScale.Min.ToString(@"dd\.MM\.yyyy HH\:mm\:ss"); }
                 try
                 {
                     this.txtmaxx.Text = DateTime.FromOADate(chart.ChartAreas[0].AxisX.Maximum).ToString("dd'.'MM'.'yyyy HH':'mm':'ss");
                 }
                 catch (ArgumentException)
                 {
-                    txtmaxx.Text = diagram.XScale.Max.ToString(@"dd\.MM\.yyyy hh\:mm\:ss");
+                    txtmaxx.Text = diagram.XScale.Max.ToString(@"dd\.MM\.yyyy HH\:mm\:ss");
                 }
             }
         }
@@ -1048,7 +1063,7 @@ namespace AlreTia
                     this.txtminx.Text = DateTime.FromOADate(chart.ChartAreas[0].AxisX.Minimum).ToString("dd'.'MM'.'yyyy HH':'mm':'ss");
                 }
                 catch (ArgumentException)
-                { txtminx.Text = diagram.XScale.Min.ToString(@"dd\.MM\.yyyy hh\:mm\:ss"); }
+                { txtminx.Text = diagram.XScale.Min.ToString(@"dd\.MM\.yyyy HH\:mm\:ss"); }
                 if (!txtmaxx.Text.Equals("-"))
                 {
                     try
@@ -1057,7 +1072,7 @@ namespace AlreTia
                     }
                     catch (ArgumentException)
                     {
-                        txtmaxx.Text = diagram.XScale.Max.ToString(@"dd\.MM\.yyyy hh\:mm\:ss");
+                        txtmaxx.Text = diagram.XScale.Max.ToString(@"dd\.MM\.yyyy HH\:mm\:ss");
                     }
                 }
             }
@@ -1112,10 +1127,10 @@ namespace AlreTia
             // above the current marker count.
             _days = (short)(new TimeSpan(DateTime.FromOADate(diagram.TimeMax).Ticks - DateTime.FromOADate(diagram.TimeMin).Ticks).TotalDays);
             // The loop counts down from the day count to the existing marker count, so each marker
-            // is added once even over repeated calls; X is the day number itself.
+            // is added once even over repeated calls; X is that many days after the first point.
             for (i = _days, _days = (short)daymarkers.Points.Count; i > _days; i--)
             {
-                daymarkers.Points.Add(new DataPoint((double)i, chart.ChartAreas[0].AxisY.Minimum));
+                daymarkers.Points.Add(new DataPoint(diagram.XScale.Min.ToOADate() + i, chart.ChartAreas[0].AxisY.Minimum));
                 if (i == 1)
                     daymarkers.Points.Last().Label = i.ToString() + " Tag";
                 else

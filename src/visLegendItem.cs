@@ -35,7 +35,6 @@ namespace AlreTia
             // Enabled.
             CMSLegende.Items["visibility"].Click += Visibility_Click;
             CMSLegende.Items.Add(new ToolStripMenuItem("entfernen", null, RemoveSeries, "remove") { Enabled = serie.Deletable });
-            CMSLegende.Items["remove"].Click += RemoveSeries;
 
             Legende.Controls.Add(lblSeries);
             // The Graphics belongs to the legend tab and is reused for every draw. Anything drawn
