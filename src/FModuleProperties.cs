@@ -92,7 +92,7 @@ namespace AlreTia
             int screenheight = Screen.GetWorkingArea(this).Height;
             int top = this.Top;
             // Scrolling is switched on when the form top plus content height passes the working
-            // area height; h is not used in the client size set below.
+            // area height; h is then clamped to the working area.
             if (screenheight < (h + top))   // Form doesn't fit on Screen
             {
                 h = screenheight - top;
@@ -109,9 +109,8 @@ namespace AlreTia
                 AutoScroll = false;
                 VScroll = false;
             }
-            // The client size always follows the full content, so a tall module can still extend
-            // past the working area even with scrolling on.
-            SetClientSizeCore(uccp.Last().Right + 7, uccp.Last().Bottom + 7);
+            // The client height is h, so a tall module scrolls within the working area.
+            SetClientSizeCore(uccp.Last().Right + 7, h);
             this.PerformLayout();
         }
 
@@ -215,17 +214,21 @@ namespace AlreTia
             lblModulname.Text = _module[_mi].Name;
             // Each label is given the measured width of its own text so the next label can be
             // placed right after it.
-            lblModulname.Width = TextRenderer.MeasureText(_module[_mi].Name, new Font(lblModulname.Font.Name, lblModulname.Font.Size)).Width;
+            using (Font font = new Font(lblModulname.Font.Name, lblModulname.Font.Size))
+                lblModulname.Width = TextRenderer.MeasureText(_module[_mi].Name, font).Width;
             lblModulnummer.Left = lblModulname.Location.X + lblModulname.Width;
             lblModulnummer.Text = _module[_mi].ModuleNb.ToString();
-            lblModulnummer.Width = TextRenderer.MeasureText(_module[_mi].ModuleNb.ToString(), new Font(lblModulnummer.Font.Name, lblModulnummer.Font.Size)).Width;
+            using (Font font = new Font(lblModulnummer.Font.Name, lblModulnummer.Font.Size))
+                lblModulnummer.Width = TextRenderer.MeasureText(_module[_mi].ModuleNb.ToString(), font).Width;
             lblFirmwareversion.Text = _module[_mi].Firmware;
-            lblFirmwareversion.Width = TextRenderer.MeasureText(_module[_mi].Firmware, new Font(lblFirmwareversion.Font.Name, lblFirmwareversion.Font.Size)).Width;
+            using (Font font = new Font(lblFirmwareversion.Font.Name, lblFirmwareversion.Font.Size))
+                lblFirmwareversion.Width = TextRenderer.MeasureText(_module[_mi].Firmware, font).Width;
             lblFirmware.Left = lblModulnummer.Location.X + lblModulnummer.Width;
             lblFirmwareversion.Left = lblFirmware.Location.X + lblFirmware.Width;
             lblserial.Text = _module[_mi].Serial;
             // The serial label width is measured from the firmware text, not the serial text.
-            lblserial.Width = TextRenderer.MeasureText(_module[_mi].Firmware, new Font(lblFirmwareversion.Font.Name, lblFirmwareversion.Font.Size)).Width;
+            using (Font font = new Font(lblFirmwareversion.Font.Name, lblFirmwareversion.Font.Size))
+                lblserial.Width = TextRenderer.MeasureText(_module[_mi].Firmware, font).Width;
             lblSN.Left = lblModulnummer.Location.X + lblModulnummer.Width;
             lblserial.Left = lblSN.Location.X + lblSN.Width;
             btnNextModule_Enable(null, null);
@@ -252,8 +255,7 @@ namespace AlreTia
             bool refreshlist = false;
             var i = _mi;
             // Skips modules that are still initializing or failed init. Past the end it falls back
-            // to the start index and rebuilds the list. If that module is also not ready, the loop
-            // keeps running.
+            // to the start index and rebuilds the list, and stops there.
             do
             {
                 _mi++;
@@ -262,7 +264,7 @@ namespace AlreTia
                     _mi = i;
                     refreshlist = true;
                 }
-            } while (_module[_mi].Initializing || (!_module[_mi].InitOk));
+            } while (!refreshlist && (_module[_mi].Initializing || (!_module[_mi].InitOk)));
             
             if (refreshlist)
                 ResetModuleList();
@@ -300,7 +302,7 @@ namespace AlreTia
                     _mi = i;
                     refreshlist = true;
                 }
-            } while (_module[_mi].Initializing || (!_module[_mi].InitOk));
+            } while (!refreshlist && (_module[_mi].Initializing || (!_module[_mi].InitOk)));
             
             if (refreshlist)
                 ResetModuleList();
@@ -316,21 +318,21 @@ namespace AlreTia
         #endregion
 
         /// <summary>
-        /// Height is the outer form height compared with a client-space bottom. The extra 16 pixels
-        /// leave room for the vertical scrollbar. At exactly equal heights neither branch runs.
+        /// The client height is compared with the content bottom. The extra 16 pixels leave room for
+        /// the vertical scrollbar. At exactly equal heights neither branch runs.
         /// </summary>
         private void FModuleProperties_ResizeEnd(object sender, EventArgs e)
         {
             var uc = this.Controls.OfType<UCChannelProperties>().ToList();
             if (uc == null || uc.Count == 0)
                 return;
-            if (this.Height < (uc.Last().Bottom + 7))
+            if (this.ClientSize.Height < (uc.Last().Bottom + 7))
             {
                 AutoScroll = true;
                 VScroll = true;
                 SetClientSizeCore(uc.Last().Right + 7 + 16, ClientSize.Height);
             }
-            if (this.Height > (uc.Last().Bottom + 7))
+            if (this.ClientSize.Height > (uc.Last().Bottom + 7))
             {
                 AutoScroll = false;
                 VScroll = false;
@@ -384,6 +386,9 @@ namespace AlreTia
             if (_module != null && _module.Count > 0)
                 _module.Clear();
 
+            // The remaining buttons and labels are disposed, as the form's Dispose would do.
+            foreach (Control c in this.Controls.Cast<Control>().ToList())
+                c.Dispose();
             this.Controls.Clear();
 
         }

@@ -107,7 +107,7 @@ namespace AlreTia.ModuleProperties
         public UC1Value_Double(double min, double max)
         {
             InitializeComponent();
-            this.AbsoluteLimits = new zaltaVia.maxmin_class<double>(min, max);
+            this.AbsoluteLimits = new zaltaVia.maxmin_class<double>(max, min);
 			this.Layout += new System.Windows.Forms.LayoutEventHandler(UC1Value_Double_Layout);
 			this.Invalidate();
         }
@@ -209,9 +209,9 @@ namespace AlreTia.ModuleProperties
 
         private void UC1Value_Double_ContextMenuStripChanged(object sender, EventArgs e)
         {//Damit bei Rechtsklick, - Copy - Paste auch auf txt wirkt! Ohne dass das Kinder-Control ein eigenes Kontextmenü-Obj erzeugt.
-            // The text box takes the user control's ContextMenu, so copy and paste work on it
+            // The text box takes the user control's ContextMenuStrip, so copy and paste work on it
             // without a menu of its own.
-            this.txt.ContextMenu = this.ContextMenu;
+            this.txt.ContextMenuStrip = this.ContextMenuStrip;
         }
 
         

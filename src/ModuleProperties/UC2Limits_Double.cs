@@ -52,13 +52,9 @@ namespace AlreTia.ModuleProperties {
             ArrangeControls();
         }
 
-        /// <summary>
-        /// The absLimits argument is never stored here. AbsoluteLimits stays null until
-        /// SetAbsoluteLimits is called.
-        /// </summary>
         public UC2Limits_Double(zaltaVia.maxmin_class<double> absLimits) {
             InitializeComponent();
-            AbsoluteLimits = null;
+            AbsoluteLimits = absLimits;
             AllowEqual = false;
             _automaticcorrection = false;
             LimitKind = limit_kind.ANALOG;
@@ -406,8 +402,8 @@ namespace AlreTia.ModuleProperties {
         }
 
         private void UC2Limits_Double_ContextMenuStripChanged(object sender, EventArgs e) {
-            txtHigh.ContextMenu = this.ContextMenu;
-            txtLow.ContextMenu = this.ContextMenu;
+            txtHigh.ContextMenuStrip = this.ContextMenuStrip;
+            txtLow.ContextMenuStrip = this.ContextMenuStrip;
         }
 
         /// <summary>

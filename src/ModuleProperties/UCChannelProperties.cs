@@ -118,6 +118,8 @@ namespace AlreTia.ModuleProperties
         public void SetChannel(Devices.Channelclass Ch)
         {
             Channel = Ch;
+            // Changes not yet written belong to the channel shown before.
+            analog_Update_waiting = relais_Update_waiting = toffset_Update_waiting = average_Update_waiting = calinr_Update_waiting = false;
 
             ClearDisplay();
 

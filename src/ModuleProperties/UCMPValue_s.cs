@@ -95,8 +95,8 @@ namespace AlreTia.ModuleProperties
         }
 
         /// <summary>
-        /// On leave, a value that is too large for a short or outside the limits is reverted and no
-        /// event is raised.
+        /// On leave, a value that is empty, not a number, too large for a short or outside the limits
+        /// is reverted and no event is raised.
         /// </summary>
         private void txt_Leave(object Sender, EventArgs e)
         {
@@ -106,7 +106,7 @@ namespace AlreTia.ModuleProperties
             {
                 value = Convert.ToInt16(domainUpDown.Text, 10);
             }
-            catch (OverflowException)
+            catch (Exception ex) when (ex is OverflowException || ex is FormatException || ex is ArgumentException)
             {
                 domainUpDown.Revert();
                 return;                
@@ -213,6 +213,7 @@ namespace AlreTia.ModuleProperties
             this.domainUpDown.Name = "domainUpDown";
             this.domainUpDown.Size = new Size(60, 20);
             this.domainUpDown.TabIndex = 0;
+            this.domainUpDown.Leave += new EventHandler(this.txt_Leave);
             // 
             // UCMPValue_s
             // 
@@ -221,7 +222,7 @@ namespace AlreTia.ModuleProperties
             this.Controls.Add(this.domainUpDown);
             this.Controls.Add(this.lblUnit);
             this.Controls.Add(this.lbl);
-            this.Name = "UCMPValue_s";
+            base.Name = "UCMPValue_s";
             this.Size = new Size(243, 21);
             this.Layout += new LayoutEventHandler(this.UCMPValue_s_Layout);
             this.ResumeLayout(false);
