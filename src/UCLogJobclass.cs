@@ -154,18 +154,18 @@ namespace AlreTia
         {
             if (sender.GetType() == typeof(Label))
             {
-                Size TL = TextRenderer.MeasureText((sender as Label).Text, new Font((sender as Label).Font.Name, (sender as Label).Font.Size));
-                return TL.Width;
+                using (Font font = new Font((sender as Label).Font.Name, (sender as Label).Font.Size))
+                    return TextRenderer.MeasureText((sender as Label).Text, font).Width;
             }
             else if (sender.GetType() == typeof(TextBox))
             {
-                Size TL = TextRenderer.MeasureText((sender as TextBox).Text, new Font((sender as TextBox).Font.Name, (sender as TextBox).Font.Size));
-                return TL.Width;
+                using (Font font = new Font((sender as TextBox).Font.Name, (sender as TextBox).Font.Size))
+                    return TextRenderer.MeasureText((sender as TextBox).Text, font).Width;
             }
             else if (sender.GetType() == typeof(TextBoxRevert))
             {
-                Size TP = TextRenderer.MeasureText((sender as TextBoxRevert).Text, new Font((sender as TextBoxRevert).Font.Name, (sender as TextBoxRevert).Font.Size));
-                return TP.Width;
+                using (Font font = new Font((sender as TextBoxRevert).Font.Name, (sender as TextBoxRevert).Font.Size))
+                    return TextRenderer.MeasureText((sender as TextBoxRevert).Text, font).Width;
             }
             return 0;
         }
@@ -402,10 +402,11 @@ namespace AlreTia
         public void ChannelNameChange(object sender, EventArgs e)
         {
             // Plain text replacement: if the old name also appears inside another channel name,
-            // that part is changed too. The channel list in the tooltip is not updated.
+            // that part is changed too. The tooltip follows at the next AddChannel.
             if (sender.GetType() == typeof(Channelclass) && lblChannels.Text.Contains((sender as Channelclass).OldName))
             {
                 lblChannels.Text = lblChannels.Text.Replace((sender as Channelclass).OldName, (sender as Channelclass).Name);
+                _channelnames = _channelnames.Replace((sender as Channelclass).OldName, (sender as Channelclass).Name);
             }
         }
 

@@ -52,9 +52,11 @@ namespace AlreTia
             _timer.Stop();
             if (JobQueue != null)
                 JobQueue.Enqueue(TimedJob);
-            OnTimeforJob(this, null);
+            // Set before the handlers run, so a handler that starts the countdown again is seen
+            // as running.
             Running = false;
             Ended = true;
+            OnTimeforJob(this, null);
         }
 
         // Receive this if ready for Job

@@ -129,14 +129,14 @@ namespace AlreTia
                // Channels are matched back by display name, so two channels with the same Name
                // resolve to the first one found, and a name with no match is skipped silently.
                channel = _channels.Find(C => C.Name == strch as string);
-                if(channel != null)
+                // A channel added by an earlier OK whose log file failed is not added again.
+                if(channel != null && !_newlogjob.Series.Exists(S => S.Name == channel.Name))
                 {
                   _newlogjob.AddChannel(channel);
                 }
             }
             // The job is only reported as made once its log file is created; a failure keeps the
-            // dialog open, but channels already added to the job stay on it, so a second OK adds
-            // them again.
+            // dialog open, and the channels already added stay on the job for the next OK.
             if (! _newlogjob.CreateLogFile() )
             {
                 return false;

@@ -530,9 +530,9 @@ namespace AlreTia.LogJob
         excelsheet.Column(ColumnCounter + 1).AutoFit(8.7);
         if(CheckList)
         {
-          // Only CreateFile fills ExcelColumns (CheckList true). Adding the same series twice
-          // would throw, because Dictionary.Add rejects duplicate keys.
-          ExcelColumns.Add(point, ColumnCounter);
+          // Only CreateFile fills ExcelColumns (CheckList true). A header created again sets the
+          // columns of the same series anew.
+          ExcelColumns[point] = ColumnCounter;
         }
         ColumnCounter += 2;
       }
@@ -610,7 +610,7 @@ namespace AlreTia.LogJob
         excelsheet.Column(ColumnCounter).AutoFit(8.7);
         if (CheckList)
         {
-          ExcelColumns.Add(point, ColumnCounter);
+          ExcelColumns[point] = ColumnCounter;
         }
         ColumnCounter++;
       }
@@ -708,13 +708,13 @@ namespace AlreTia.LogJob
           catch (ObjectDisposedException)
           {
             COMclass.Fehler.Enqueue(DateTime.Now + " Logfile wurde geschlossen!" + Environment.NewLine);
-            LinesWritten = i - 1;
+            LinesWritten = i;
             return;
           }
           catch (IOException)
           {
             COMclass.Fehler.Enqueue(DateTime.Now + " Logfile E/A-Fehler!" + Environment.NewLine + "Logfile geschrieben, LineCount:" + (i - 1).ToString());
-            LinesWritten = i - 1;
+            LinesWritten = i;
             AllDataSaved = false;
             return;
           }
@@ -743,11 +743,12 @@ namespace AlreTia.LogJob
       }
 
       // The sheet is found by the name set in CreateLogExcel. If it is missing, the file is
-      // created again and LinesWritten restarts at 0.
+      // created again, whatever other sheets it holds, and LinesWritten restarts at 0.
       OA.ExcelWorksheet excelsheet = exceloutputfile.Workbook.Worksheets[excelsheetname];
       if (excelsheet == null)
       {
         LinesWritten = 0;
+        IsCreated = false;
         COMclass.Fehler.Enqueue(DateTime.Now + " Konnte das Arbeitsblatt '" + excelsheetname + "' in Excel-File '" + filepathname + "' nicht finden! Erzeuge es neu.");
         if (!CreateFile(channellogs))
         {
@@ -755,8 +756,10 @@ namespace AlreTia.LogJob
           AllDataSaved = false;
           return;
         }
+        // CreateFile saved and closed its own package; the new sheet is read from the file.
+        exceloutputfile = new OA.ExcelPackage(new FileInfo(filepathname));
+        excelsheet = exceloutputfile.Workbook.Worksheets[excelsheetname];
       }
-      // When the sheet was missing, excelsheet is still null at this point.
       if (IndividualTimeColumns)
       {
         WriteLogToXLSIndividual(excelsheet, channellogs);
@@ -786,6 +789,7 @@ namespace AlreTia.LogJob
           onesuccess = false;
           // If any series is shorter than the first, nothing is written and LinesWritten and
           // AllDataSaved stay as they were. The next call tries again.
+          exceloutputfile.Dispose();
           return;
         }
       }
@@ -893,6 +897,7 @@ namespace AlreTia.LogJob
           onesuccess = false;
           // Same as in the individual layout: when series lengths differ, this call writes nothing
           // and leaves the state unchanged.
+          exceloutputfile.Dispose();
           return;
         }
       }
@@ -1062,8 +1067,7 @@ namespace AlreTia.LogJob
               }
             }
 
-            // The ushort counter limits this loop to 65535 rows per series.
-            for (ushort i2 = 0; i2 < series.Points.Count; i2++)
+            for (int i2 = 0; i2 < series.Points.Count; i2++)
             {
               excelsheet.Cells[i2 + Firstrow, col].Value = DateTime.FromOADate(series.Points[i2].XValue);
               excelsheet.Cells[i2 + Firstrow, col + 1].Value = series.Points[i2].YValues[0];
@@ -1089,7 +1093,7 @@ namespace AlreTia.LogJob
           // series at 45000.0 and 45000.2 it becomes 45000.1. Series without a column in
           // ExcelColumns still count in the divisor, and this call passes CheckList false, so
           // ExcelColumns holds only what an earlier CreateFile added.
-          for (ushort row = 0; row < minCount; row++)
+          for (int row = 0; row < minCount; row++)
           {
 
             // das Matrixformat wird geschrieben
