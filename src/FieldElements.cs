@@ -142,6 +142,7 @@ namespace AlreTia
                     // change ForeColor to show running or paused.
                     LinearGradientBrush brush = new LinearGradientBrush(rect, this.BackColor, this.ForeColor, LinearGradientMode.Vertical);
                     offscreen.FillRectangle(brush, inset, inset, rect.Width, rect.Height);
+                    brush.Dispose();
 
                     e.Graphics.DrawImage(offscreenImage, 0, 0);
                     offscreenImage.Dispose();

@@ -354,8 +354,9 @@ namespace AlreTia
             }
             try
             {
-                // ReadXml adds to dt_Profile, which is a field and is never cleared here. Rows
-                // from earlier loads are applied again.
+                // dt_Profile is a field; the rows of an earlier load are cleared first, so only this
+                // profile is applied.
+                dt_Profile.Clear();
                 dt_Profile.ReadXml(ProfileFileName);
             }
             catch (Exception ex) when (ex is InvalidOperationException || ex is System.Xml.XmlException)
@@ -478,15 +479,14 @@ namespace AlreTia
 		/// <param name="e"></param>
 		private void saveProfileDialog_FileOK(object sender, CancelEventArgs e)
 		{
-			FT_UserData.Profile_LastProfilePath = Path.GetDirectoryName(this.saveProfileDialog.FileName);
-            FT_UserData.Profile_LastProfileFile = this.saveProfileDialog.FileName;
-
-			// Only the dialog's file name gets the ".ftprofile" extension. The two values stored
-			// above keep the name as it was entered.
+			// The dialog's file name gets the ".ftprofile" extension, and the two values stored
+			// below keep the name of the file that is written.
 			if (Path.GetExtension(this.saveProfileDialog.FileName) != ".ftprofile")
 			{
 				this.saveProfileDialog.FileName = this.saveProfileDialog.FileName + ".ftprofile";
 			}
+			FT_UserData.Profile_LastProfilePath = Path.GetDirectoryName(this.saveProfileDialog.FileName);
+            FT_UserData.Profile_LastProfileFile = this.saveProfileDialog.FileName;
 
             List<syteNix.COMclass> Coms = Elements.Values.OfType<syteNix.COMclass>().ToList();
 

@@ -25,6 +25,8 @@ namespace AlreTia
                 Application.Run(splashForm);
             });
             backgroundTask.SetApartmentState(ApartmentState.STA);
+            // A splash that is still open never keeps the program alive.
+            backgroundTask.IsBackground = true;
             backgroundTask.Start();
             MainFrm mainForm = new MainFrm();
             Application.Run(mainForm);
@@ -32,11 +34,12 @@ namespace AlreTia
 
         /// <summary>
         /// Shaped as an event handler so it can be attached to an event; repeated calls return
-        /// early once the splash is gone.
+        /// early once the splash is gone. A splash without its window yet closes itself when it is
+        /// shown (SplashForm_class.OnShown).
         /// </summary>
         public static void splashScreenClose(object sender, EventArgs e)
         {
-            if (splashForm == null) return;
+            if (splashForm == null || !splashForm.IsHandleCreated) return;
             // Close must run on the thread that owns the splash form, hence Invoke instead of a
             // direct call.
             splashForm.Invoke(new Action(splashForm.Close));

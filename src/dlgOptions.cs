@@ -51,7 +51,7 @@ namespace AlreTia
             // The log interval is applied before the write interval. If the stored log interval is
             // larger, this call raises the write interval to match before the write interval is
             // set.
-            txtStandardLogInterval_Leave(cBRememberLastLogSettings, null);
+            txtStandardLogInterval_Leave(txtStandardLogInterval, null);
             txtStandardLogWriteInterval.Text = MainFrm.FT_UserData.Log_StandardLogWriteInterval.ToString();
             txtStandardLogWriteInterval_Leave(txtStandardLogWriteInterval, null);
             txtStandardLogDuration.Text = MainFrm.FT_UserData.Log_StandardLogDuration.ToString();

@@ -160,8 +160,8 @@ namespace AlreTia
         [DefaultSettingValue("False")]
         public bool Profile_AutoloadLastProfile
         {
-            // This fallback returns true, while the declared default is "False".
-            get { try { return Convert.ToBoolean(this["Profile_AutoloadLastProfile"]); } catch (FormatException) { return true; } }
+            // An unreadable value falls back to the declared default "False".
+            get { try { return Convert.ToBoolean(this["Profile_AutoloadLastProfile"]); } catch (FormatException) { return false; } }
             set { this["Profile_AutoloadLastProfile"] = value;}
         }
 

@@ -73,7 +73,8 @@ namespace zaltaVia
             {
                 if (ddcount < 2)
                 {   //make valid Timestring
-                    if (buffer.Length > period + 3)
+                    // Text with one colon gets the missing one; text without any is done below.
+                    if (ddcount == 1 && buffer.Length > period + 3)
                     {
                         if (buffer[period + 3] != ':')
                             buffer = buffer.Insert(period + 3, ":");
