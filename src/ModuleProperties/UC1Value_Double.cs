@@ -209,9 +209,9 @@ namespace AlreTia.ModuleProperties
 
         private void UC1Value_Double_ContextMenuStripChanged(object sender, EventArgs e)
         {//Damit bei Rechtsklick, - Copy - Paste auch auf txt wirkt! Ohne dass das Kinder-Control ein eigenes Kontextmenü-Obj erzeugt.
-            // The text box takes the user control's ContextMenuStrip, so copy and paste work on it
+            // The text box takes the user control's ContextMenu, so copy and paste work on it
             // without a menu of its own.
-            this.txt.ContextMenuStrip = this.ContextMenuStrip;
+            this.txt.ContextMenu = this.ContextMenu;
         }
 
         

@@ -402,8 +402,8 @@ namespace AlreTia.ModuleProperties {
         }
 
         private void UC2Limits_Double_ContextMenuStripChanged(object sender, EventArgs e) {
-            txtHigh.ContextMenuStrip = this.ContextMenuStrip;
-            txtLow.ContextMenuStrip = this.ContextMenuStrip;
+            txtHigh.ContextMenu = this.ContextMenu;
+            txtLow.ContextMenu = this.ContextMenu;
         }
 
         /// <summary>
