@@ -1342,7 +1342,7 @@ namespace AlreTia.Devices
                         foreach (var ch in this.Channels)
                         {
                             // A module-wide relay range is copied into every channel.
-                            ch.ReadedRelais = new maxmin_class<double>(Convert.ToDouble(min), Convert.ToDouble(max));
+                            ch.ReadedRelais = new maxmin_class<double>(Convert.ToDouble(max), Convert.ToDouble(min));
                         }
                         return;
                     }
