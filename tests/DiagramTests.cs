@@ -115,5 +115,67 @@ namespace AlreTia.Tests
             try { Assert.False(app.OnUi(() => diagram.ParseFormula("=T1 -T9", "Falsch"))); }
             finally { app.OnUi(() => diagram.Dispose()); }
         }
+
+        /// <summary>Diagramm → Neue Serie: the buttons build the formula, OK hands it to the diagram.</summary>
+        [Fact]
+        public void FormulaDialogAppendsEachOperandAndStaysOpenForARefusedFormula()
+        {
+            var (diagram, _) = DiagramOf("T1", "T2", "T3");
+            Form form = null;
+            try
+            {
+                form = app.OnUi(() =>
+                {
+                    ((ToolStripMenuItem)typeof(visDiagramclass).GetField("newSeriesTSMI", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(diagram.visuals)).PerformClick();
+                    return Application.OpenForms["frmNeueMessreihe"];
+                });
+                void Press(string button, string series) => app.OnUi(() =>
+                {
+                    ProgramFixture.Find<ListBox>(form, "lBMessreihen").SelectedItem = series;
+                    ProgramFixture.Find<Button>(form, button).PerformClick();
+                });
+                Press("btnplus", "T1");
+                Press("btnplus", "T2");
+                Press("btnminus", "T3");
+                Press("btnMittelwert", "T1");
+                Press("btnplus", "T3");
+                Assert.Equal("=T1 +T2 -T3 +#(T1,5) +T3", app.OnUi(() => ProgramFixture.Find<TextBox>(form, "txtFormula").Text));
+
+                app.OnUi(() => { ProgramFixture.Find<TextBox>(form, "txtFormula").Text = "=T1 +T9"; ProgramFixture.Find<Button>(form, "btnOk").PerformClick(); });
+                Assert.True(app.OnUi(() => !form.IsDisposed && form.Visible), "dialog closed on a refused formula");
+            }
+            finally
+            {
+                app.OnUi(() => { if (form != null && !form.IsDisposed) ProgramFixture.Find<Button>(form, "btnCancel").PerformClick(); diagram.Dispose(); });
+            }
+        }
+
+        /// <summary>"vergangene Zeit" while a computed series has no point yet.</summary>
+        [Fact]
+        public void ElapsedTimeCountsFromTheFirstPointWhileASeriesIsStillEmpty()
+        {
+            var (diagram, src) = DiagramOf("T1");
+            try
+            {
+                app.OnUi(() => { for (int k = 1; k <= 3; k++) src["T1"].AddXY(45000 + k / 86400.0, 20 + k); });
+                Assert.True(app.OnUi(() => diagram.ParseFormula("=T1", "Kopie")));
+                var elapsed = app.OnUi(() => ProgramFixture.Find<CheckBox>(diagram.visuals, "cBelapsed"));
+                app.OnUi(() => typeof(CheckBox).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(elapsed, new object[] { EventArgs.Empty }));
+                Assert.True(app.OnUi(() => elapsed.Checked));
+                Assert.Equal(0, PointsOf(diagram, "T1")[0].X, 6);
+                Assert.Equal(2 / 86400.0, PointsOf(diagram, "T1")[2].X, 9);
+            }
+            finally { app.OnUi(() => diagram.Dispose()); }
+        }
+
+        [Fact]
+        public void DisposedDiagramNoLongerFollowsItsSourceSeries()
+        {
+            var (diagram, src) = DiagramOf("T1");
+            var twin = app.OnUi(() => diagram.visuals.Diagram.Series.OfType<Seriesclass>().First(s => s.Name == "T1"));
+            app.OnUi(() => diagram.Dispose());
+            app.OnUi(() => src["T1"].AddXY(1, 20));
+            Assert.Equal(0, app.OnUi(() => twin.Points.Count));
+        }
     }
 }

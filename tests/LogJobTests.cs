@@ -81,6 +81,112 @@ namespace AlreTia.Tests
         }
 
         [Fact]
+        public void SheetRemovedFromTheLogFileIsCreatedAgainAndWritten()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "logjobsheet_" + Guid.NewGuid().ToString("N") + ".xlsx");
+            LogJobclass job = StartJob(file, "00:00:01", "00:00:30", false);
+            int Sheets(Func<OfficeOpenXml.ExcelWorksheet, bool> which) => app.OnUi(() =>
+            {
+                using (var package = new OfficeOpenXml.ExcelPackage(new FileInfo(file)))
+                    return package.Workbook.Worksheets.Count(which);
+            });
+            bool Written(OfficeOpenXml.ExcelWorksheet sheet) => sheet.Name != "Umbenannt" && sheet.Dimension != null && sheet.Dimension.End.Row > 6;
+            try
+            {
+                Assert.True(ProgramFixture.WaitFor(() => Sheets(Written) == 1, 20000), "no rows written");
+                app.OnUi(() =>
+                {
+                    job.Stop();
+                    using (var package = new OfficeOpenXml.ExcelPackage(new FileInfo(file)))
+                    {
+                        package.Workbook.Worksheets.First().Name = "Umbenannt";
+                        package.Save();
+                    }
+                    job.Start();
+                });
+                Assert.True(ProgramFixture.WaitFor(() => Sheets(Written) == 1, 20000), "sheet not created again");
+                Assert.Equal(2, Sheets(sheet => true));
+            }
+            finally
+            {
+                app.OnUi(() => job.Delete(null, null));
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void SecondOkAfterAFailedLogFileAddsEachChannelOnce()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "logjobdir_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            var form = OpenForm();
+            LogJobclass job = form.NewLogJob;
+            Enter(form, "txtLogFile", Path.Combine(dir, "log.csv"));
+            Directory.Delete(dir);
+            try
+            {
+                app.OnUi(() => ProgramFixture.PickChannelsAndPress(form, "btnOk"));
+                Assert.False(app.OnUi(() => form.IsDisposed), "dialog closed without a log file");
+                Directory.CreateDirectory(dir);
+                app.OnUi(() => ProgramFixture.Find<Button>(form, "btnOk").PerformClick());
+                Assert.Same(job, ProgramFixture.Elements[job.Name]);
+                Assert.Equal(2, app.OnUi(() => job.Series.Count));
+            }
+            finally
+            {
+                app.OnUi(() => { if (!form.IsDisposed) ProgramFixture.Find<Button>(form, "btnCancel").PerformClick(); else job.Delete(null, null); });
+                if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void DurationWithADayAndNoColonsIsCompleted()
+        {
+            var form = OpenForm();
+            try
+            {
+                Enter(form, "txtDuration", "1.0203");
+                Assert.Equal(new TimeSpan(1, 2, 3, 0), app.OnUi(() => form.NewLogJob.LogDuration));
+            }
+            finally { app.OnUi(() => ProgramFixture.Find<Button>(form, "btnCancel").PerformClick()); }
+        }
+
+        /// <summary>The log box's "save as" dumps all values of the job into a new file, in either layout.</summary>
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void AllValuesPastAnUnsignedShortAreSavedToANewFile(bool individual)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "logjobdump_" + Guid.NewGuid().ToString("N") + ".xlsx");
+            bool before = MainFrm.FT_UserData.Log_IndividualTimeColumns;
+            MainFrm.FT_UserData.Log_IndividualTimeColumns = individual;
+            LogJobclass job = app.OnUi(() =>
+            {
+                var j = new LogJobclass();
+                j.AddChannel(app.Com.Modules[0].Channels[0]);
+                return j;
+            });
+            MainFrm.FT_UserData.Log_IndividualTimeColumns = before;
+            try
+            {
+                for (int i = 0; i < 65540; i++)
+                    job.Series[0].Points.AddXY(45000 + i / 86400.0, 20);
+                bool saved = false;
+                var dump = new System.Threading.Thread(() => saved = job.SaveAllDataToNewLog(file)) { IsBackground = true };
+                dump.Start();
+                Assert.True(dump.Join(120000), "dump does not end");
+                Assert.True(saved);
+                using (var package = new OfficeOpenXml.ExcelPackage(new FileInfo(file)))
+                    Assert.Equal(65540 + 5, package.Workbook.Worksheets.First().Dimension.End.Row);
+            }
+            finally
+            {
+                app.OnUi(() => job.Dispose());
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void DoubleClickOnThePreviewShowsAndHidesTheJobDiagram()
         {
             var form = OpenForm();

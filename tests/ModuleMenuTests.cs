@@ -44,6 +44,27 @@ namespace AlreTia.Tests
         }
 
         [Fact]
+        public void AutomaticUpdateStopsAndStartsOncePerClick()
+        {
+            var module = Module(8);
+            int stopped = 0, started = 0;
+            EventHandler onStop = (s, e) => stopped++, onStart = (s, e) => started++;
+            MenuItem item = app.OnUi(() => module.visuals.CMSModule.MenuItems.Find("tempupdate", true)[0]);
+            app.OnUi(() => { module.Stopped += onStop; module.Started += onStart; });
+            try
+            {
+                app.OnUi(() => item.PerformClick());
+                Assert.Equal((1, 0, false), app.OnUi(() => (stopped, started, item.Checked)));
+                app.OnUi(() => item.PerformClick());
+                Assert.Equal((1, 1, true), app.OnUi(() => (stopped, started, item.Checked)));
+            }
+            finally
+            {
+                app.OnUi(() => { module.Stopped -= onStop; module.Started -= onStart; if (!item.Checked) module.Start(null, null); });
+            }
+        }
+
+        [Fact]
         public void ChannelNameTakesANewNameAndRevertsAUsedOrEmptyOne()
         {
             var module = Module(8);

@@ -100,10 +100,18 @@ namespace AlreTia.Tests
                 app.OnUi(() => relais.ContextMenu.MenuItems[1].PerformClick());
             }
             bool AllAre(double low, double high) => app.OnUi(() => module.Channels.All(c => c.ReadedRelais.Min == low && c.ReadedRelais.Max == high));
+            long logged = new System.IO.FileInfo(MainFrm.ActivityLogFileName).Length;
             try
             {
                 CopyToModule("22", "33");
                 Assert.True(ProgramFixture.WaitFor(() => AllAre(22, 33), 10000), "relay range not on every channel");
+                // The module's acknowledgements of the writes are no error in the activity log.
+                System.Threading.Thread.Sleep(1500);
+                using (var log = new System.IO.StreamReader(new System.IO.FileStream(MainFrm.ActivityLogFileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite)))
+                {
+                    log.BaseStream.Seek(logged, System.IO.SeekOrigin.Begin);
+                    Assert.DoesNotContain("WriteRelaisOutputRange(): Fehler", log.ReadToEnd());
+                }
             }
             finally
             {

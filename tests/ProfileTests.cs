@@ -36,6 +36,7 @@ namespace AlreTia.Tests
                 app.OnUi(() => { a.visuals.SetSeriesName_Text("Kessel"); b.visuals.SetSeriesName_Text("Speicher"); modules[1].visuals.HideModule(null, null); });
                 Save(file);
                 Assert.True(File.Exists(file + ".ftprofile"));
+                Assert.Equal(file + ".ftprofile", MainFrm.FT_UserData.Profile_LastProfileFile);
 
                 app.OnUi(() => { a.visuals.SetSeriesName_Text(nameA); b.visuals.SetSeriesName_Text(nameB); modules[1].visuals.ShowModule(null, null); });
                 Assert.False(app.OnUi(() => hidden.Visible));

@@ -1497,7 +1497,6 @@ namespace AlreTia.Devices
                 var ucjob = new Jobclass(this, new JobEventArgs(false));
                 ucjob.Job += ReadActiveChannels;
                 ucjob.visJob += UpdateActiveChannels;
-                _COM.JobQueue.Enqueue(ucjob);
                 ucjob = new Jobclass(this, new JobEventArgs(false));
                 ucjob.Job += ReadSerialnumber;
                 _COM.JobQueue.Enqueue(ucjob);
