@@ -168,6 +168,39 @@ namespace AlreTia.Tests
             finally { app.OnUi(() => diagram.Dispose()); }
         }
 
+        /// <summary>Diagramm → Speichere Serie, into a .csv file through the save dialog.</summary>
+        [Fact]
+        public void SavedSeriesKeepTheirColumnsWhenOneEndsEarlier()
+        {
+            var (diagram, src) = DiagramOf("T1", "T2");
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "serien_" + Guid.NewGuid().ToString("N") + ".csv");
+            try
+            {
+                app.OnUi(() => { src["T1"].AddXY(45000.5, 21); for (int k = 1; k <= 3; k++) src["T2"].AddXY(45000.5 + k / 86400.0, 30 + k); });
+                var save = app.Main.BeginInvoke(new Action(() => ((ToolStripMenuItem)typeof(visDiagramclass).GetField("saveSeriesTSMI", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(diagram.visuals)).PerformClick()));
+                Form dialog = null;
+                Assert.True(ProgramFixture.WaitFor(() => (dialog = app.OnUi(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Save As"))) != null, 5000), "no save dialog");
+                app.OnUi(() =>
+                {
+                    dialog.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.Text == "").Text = file;
+                    dialog.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                });
+                app.Main.EndInvoke(save);
+
+                string[] rows = System.IO.File.ReadAllLines(file);
+                Assert.Equal("TimeStamp;T1;TimeStamp;T2", rows[0]);
+                Assert.Equal(4, rows.Length);
+                Assert.All(rows, row => Assert.Equal(4, row.Split(';').Length));
+                Assert.Equal(new[] { "", "" }, rows[3].Split(';').Take(2));
+                Assert.Equal(33, double.Parse(rows[3].Split(';')[3]));
+            }
+            finally
+            {
+                app.OnUi(() => diagram.Dispose());
+                System.IO.File.Delete(file);
+            }
+        }
+
         [Fact]
         public void DisposedDiagramNoLongerFollowsItsSourceSeries()
         {
