@@ -562,7 +562,6 @@ namespace AlreTia
                                             _line = _line + _separator + _data.YValues[_i].ToString("F2");
                                     }
                                 }
-                                // An exhausted series keeps its time and value columns, empty.
                                 if (!more[_index - 1])
                                     _line += (_index <= 1 ? "" : _separator.ToString()) + _separator;
                                 _index++;
