@@ -574,7 +574,7 @@ namespace AlreTia.Devices
                 }
             }
             else//Job erstellen
-            { AskCOM((object)this, new cmdEventargs(_address, "?01 " + _chnr.ToString(), ReadTemperature)); }
+            { AskCOM(this, new cmdEventargs(_address, "?01 " + _chnr.ToString(), ReadTemperature)); }
         }
             
         public void WriteErrorCounter()
@@ -633,9 +633,9 @@ namespace AlreTia.Devices
                     // Firmware below the module's implementation version gets the request without
                     // a channel. Newer firmware gets the channel as one hex digit.
                     if(_inmodule.FirmwareF< _inmodule.NewImplementation("ReadTemperaturAveraging"))
-                    { AskCOM((object)this, new cmdEventargs(_address, "?53", ReadTemperatureAveraging));}
+                    { AskCOM(this, new cmdEventargs(_address, "?53", ReadTemperatureAveraging));}
                     else
-                    { AskCOM((object)this, new cmdEventargs(_address, "?53 " + ChNr.ToString("X1"), ReadTemperatureAveraging));}
+                    { AskCOM(this, new cmdEventargs(_address, "?53 " + ChNr.ToString("X1"), ReadTemperatureAveraging));}
             }
 
         }
@@ -681,7 +681,7 @@ namespace AlreTia.Devices
                 else
                 { cmd = ":53 " + _chnr.ToString() + " " + _average_changeto.ToString();
                 }
-                AskCOM((object)this, new cmdEventargs(_address, cmd, WriteTemperatureAveraging));
+                AskCOM(this, new cmdEventargs(_address, cmd, WriteTemperatureAveraging));
 
             }
 
@@ -732,7 +732,7 @@ namespace AlreTia.Devices
                 return;
             }
             else//Job
-            { AskCOM((object)this, new cmdEventargs(_address, "?76", ReadActiveCalibration)); }
+            { AskCOM(this, new cmdEventargs(_address, "?76", ReadActiveCalibration)); }
         }
         public void WriteActiveCalibration(object sender, System.EventArgs e)
         {
@@ -772,7 +772,7 @@ namespace AlreTia.Devices
                 else
                 { cmd = ":76 " + _chnr.ToString() + " " + _calinr_changeto.ToString();
                 }
-                AskCOM((object)this, new cmdEventargs(_address, cmd, WriteActiveCalibration));
+                AskCOM(this, new cmdEventargs(_address, cmd, WriteActiveCalibration));
             }
         }
 
@@ -798,7 +798,7 @@ namespace AlreTia.Devices
                         {
                             // When the conversion fails, _toffset keeps its previous value.
                             if (COMclass.hexvalue2int(args.Answer, out tempdoubled))
-                            { _toffset = (float)tempdoubled / 10.0f; }
+                            { _toffset = tempdoubled / 10.0f; }
                             else
                             { COMclass.Fehler.Enqueue(DateTime.Now + " hexvalue2int() in " + _inmodule.PortName + "." + _address + ".ReadTemperatureOffset() schlug fehl!"); }
                         }
@@ -815,7 +815,7 @@ namespace AlreTia.Devices
                 }
             }
             else
-            { AskCOM((object)this, new cmdEventargs(_address, "?75 "+ _chnr.ToString(), (ReadTemperatureOffset))); }
+            { AskCOM(this, new cmdEventargs(_address, "?75 "+ _chnr.ToString(), (ReadTemperatureOffset))); }
 
         }
         public void WriteTemperatureOffset(object sender, System.EventArgs e)
@@ -861,7 +861,7 @@ namespace AlreTia.Devices
 
                 // The channel goes as one hex digit and the change as four hex digits. Read the
                 // offset again before writing, or the difference is taken from an old value.
-                AskCOM((object)this, new cmdEventargs(_address, ":75 " + _chnr.ToString("X1") + " " + oldtempdoubled.ToString("X4") , WriteTemperatureOffset));                
+                AskCOM(this, new cmdEventargs(_address, ":75 " + _chnr.ToString("X1") + " " + oldtempdoubled.ToString("X4") , WriteTemperatureOffset));                
             }
         }
 
@@ -924,13 +924,13 @@ namespace AlreTia.Devices
                 // no channel is sent.
                 if(_inmodule.FirmwareF<_inmodule.NewImplementation("ReadAnalogOutputRange"))
                 {//Kanalnr. in Befehl gibt nur bei neuester Firmware.
-                    AskCOM((object)this, new cmdEventargs(_address, "?81", ReadAnalogOutputRange));
+                    AskCOM(this, new cmdEventargs(_address, "?81", ReadAnalogOutputRange));
                 }
                 else
                 {
                     // "D1" writes the channel in decimal. For single-digit channels this gives the
                     // same text as hex.
-                    AskCOM((object)this, new cmdEventargs(_address, "?81 " + _chnr.ToString("D1"), ReadAnalogOutputRange));
+                    AskCOM(this, new cmdEventargs(_address, "?81 " + _chnr.ToString("D1"), ReadAnalogOutputRange));
 
                 }
             }
@@ -985,7 +985,7 @@ namespace AlreTia.Devices
                 {max = Convert.ToInt16(_setanalog.Max);min = Convert.ToInt16(_setanalog.Min);chnr=_chnr;}
                 
                 if (_inmodule.FirmwareF < _inmodule.NewImplementation("WriteAnalogOutputRange"))
-                { AskCOM((object)this, new cmdEventargs(_address, ":81 " + min.ToString ("X4") + " " + max.ToString("X4"), WriteAnalogOutputRange)); 
+                { AskCOM(this, new cmdEventargs(_address, ":81 " + min.ToString ("X4") + " " + max.ToString("X4"), WriteAnalogOutputRange)); 
                   return;}
                  
 
@@ -1000,7 +1000,7 @@ namespace AlreTia.Devices
                 maxstr = max.ToString("X4");
 
                 // The channel goes as one hex digit, followed by min and max.
-                AskCOM((object)this, new cmdEventargs(_address, ":81 " + chnr.ToString("X1") + " " + minstr + " " + maxstr, WriteAnalogOutputRange));
+                AskCOM(this, new cmdEventargs(_address, ":81 " + chnr.ToString("X1") + " " + minstr + " " + maxstr, WriteAnalogOutputRange));
             }
 
         }
@@ -1061,11 +1061,11 @@ namespace AlreTia.Devices
             {
                 if(_inmodule.FirmwareF<_inmodule.NewImplementation("ReadRelaisOutputRange"))
                 {
-                    AskCOM((object)this, new cmdEventargs(_address, "?82", ReadRelaisOutputRange));
+                    AskCOM(this, new cmdEventargs(_address, "?82", ReadRelaisOutputRange));
                 }
                 else
                 {
-                    AskCOM((object)this, new cmdEventargs(_address, "?82 " + _chnr.ToString("D1"), ReadRelaisOutputRange));
+                    AskCOM(this, new cmdEventargs(_address, "?82 " + _chnr.ToString("D1"), ReadRelaisOutputRange));
                 }
             }
 
@@ -1122,11 +1122,11 @@ namespace AlreTia.Devices
                 // Older firmware takes min and then max, four hex digits each, with no channel.
                 // Newer firmware puts the channel first as one hex digit.
                 if (_inmodule.FirmwareF < _inmodule.NewImplementation("WriteRelaisOutputRange"))
-                { AskCOM((object)this, new cmdEventargs(_address, ":82 " + min.ToString("X4") + " " + max.ToString("X4"), WriteRelaisOutputRange));
+                { AskCOM(this, new cmdEventargs(_address, ":82 " + min.ToString("X4") + " " + max.ToString("X4"), WriteRelaisOutputRange));
                   return;
                 }
 
-                AskCOM((object)this, new cmdEventargs(_address, ":82 " + chnr.ToString("X1") + " " + min.ToString("X4") + " " + max.ToString("X4"), WriteRelaisOutputRange));
+                AskCOM(this, new cmdEventargs(_address, ":82 " + chnr.ToString("X1") + " " + min.ToString("X4") + " " + max.ToString("X4"), WriteRelaisOutputRange));
             }
 
 

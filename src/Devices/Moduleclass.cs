@@ -94,7 +94,7 @@ namespace AlreTia.Devices
 
         private byte read_modelname_counter;
         private byte read_channelcnt_counter;
-        private byte initstate;
+        private InitState initstate;
         private ConcurrentBag<ErrorState> _moduleErrors;
 
         // Weitere Deklarationen
@@ -1439,12 +1439,12 @@ namespace AlreTia.Devices
             // CheckInit runs as the visual step after each init read. It is a small state machine:
             // model name, then channel count, then OK or FAILED. The checks below are separate ifs
             // rather than else-ifs, so one call can move through several states.
-            if (initstate == (byte)InitState.IS_CHECK_MODELNAME)
+            if (initstate == InitState.IS_CHECK_MODELNAME)
             {
                 // Any non-empty model name is accepted. ReadModelname stores a name only when it
                 // decodes to at least one character.
                 if (name.Length > 0)
-                    initstate = (byte)InitState.IS_CHECK_CHCNT;
+                    initstate = InitState.IS_CHECK_CHCNT;
                 else if (read_modelname_counter++ < _maxretry)
                 {
                     Fehler.Enqueue(DateTime.Now + " " + _COM.PortName + " " + _address + " Versuch " + read_modelname_counter);
@@ -1455,14 +1455,14 @@ namespace AlreTia.Devices
                     _COM.JobPulse();
                     
                 }
-                else initstate = (byte)InitState.IS_FAILED;
+                else initstate = InitState.IS_FAILED;
             }
-            if (initstate == (byte)InitState.IS_CHECK_CHCNT)
+            if (initstate == InitState.IS_CHECK_CHCNT)
             {
                 // The valid range is 1..8. ReadCountChannels stores 0 for anything outside that
                 // range or unparsable, so 0 is the only other value that can arrive here.
                 if (channelcnt > 0 && channelcnt < 9)
-                    initstate = (byte)InitState.IS_INIT_OK;
+                    initstate = InitState.IS_INIT_OK;
                 // A count of 0 is retried with the same post-increment rule as the model name, so
                 // there are five retries before the state becomes IS_FAILED.
                 if (channelcnt == 0)
@@ -1475,10 +1475,10 @@ namespace AlreTia.Devices
                         _COM.JobQueue.Enqueue(job);
                         _COM.JobPulse();
                     }
-                    else initstate = (byte)InitState.IS_FAILED;
+                    else initstate = InitState.IS_FAILED;
                 }
             }
-            if (initstate == (byte)InitState.IS_INIT_OK)
+            if (initstate == InitState.IS_INIT_OK)
             {
                 InitOk = true;
                 Initializing = false;
@@ -1526,7 +1526,7 @@ namespace AlreTia.Devices
                 _COM.JobPulse();
             }
             // A failed init leaves Channels null, and the module is never activated.
-            if (initstate == (byte)InitState.IS_FAILED)
+            if (initstate == InitState.IS_FAILED)
             {
                 InitOk = false;
                 Initializing = false;

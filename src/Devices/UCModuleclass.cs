@@ -171,36 +171,36 @@ namespace AlreTia.Devices
         private void ReadModulParameter(object sender, EventArgs e)
         {
             //Activate all
-            Jobclass j1 = new Jobclass(this, new JobEventArgs(true));
-            j1.Job += new EventHandler<EventArgs>(_modul.ReadActiveChannels);
-            j1.visJob += new EventHandler<EventArgs>(_modul.UpdateActiveChannels);
-            _modul.COM.JobQueue.Enqueue(j1);
+            Jobclass activeChannelsJob = new Jobclass(this, new JobEventArgs(true));
+            activeChannelsJob.Job += new EventHandler<EventArgs>(_modul.ReadActiveChannels);
+            activeChannelsJob.visJob += new EventHandler<EventArgs>(_modul.UpdateActiveChannels);
+            _modul.COM.JobQueue.Enqueue(activeChannelsJob);
             //read serial number
-            Jobclass j2 = new Jobclass(this, new JobEventArgs(false));
-            j2.Job += new EventHandler<EventArgs>(_modul.ReadSerialnumber);
-            _modul.COM.JobQueue.Enqueue(j2);
+            Jobclass serialJob = new Jobclass(this, new JobEventArgs(false));
+            serialJob.Job += new EventHandler<EventArgs>(_modul.ReadSerialnumber);
+            _modul.COM.JobQueue.Enqueue(serialJob);
 
             // read firmware version
-            Jobclass j3 = new Jobclass(this, new JobEventArgs(true));
-            j3.Job += new EventHandler<EventArgs>(_modul.ReadFirmwareversion);
-            j3.visJob += new EventHandler<EventArgs>(UpdateModuleData);
-            _modul.COM.JobQueue.Enqueue(j3);
+            Jobclass firmwareJob = new Jobclass(this, new JobEventArgs(true));
+            firmwareJob.Job += new EventHandler<EventArgs>(_modul.ReadFirmwareversion);
+            firmwareJob.visJob += new EventHandler<EventArgs>(UpdateModuleData);
+            _modul.COM.JobQueue.Enqueue(firmwareJob);
             //read operation limits
-            Jobclass j6 = new Jobclass(this, new JobEventArgs(false));
-            j6.Job += new EventHandler<EventArgs>(_modul.ReadOperationTemperatureLimits);
-            _modul.COM.JobQueue.Enqueue(j6);
+            Jobclass limitsJob = new Jobclass(this, new JobEventArgs(false));
+            limitsJob.Job += new EventHandler<EventArgs>(_modul.ReadOperationTemperatureLimits);
+            _modul.COM.JobQueue.Enqueue(limitsJob);
 
-            Jobclass j4 = new Jobclass(this, new JobEventArgs(false));
-            j4.Job += new EventHandler<EventArgs>(_modul.ReadAnalogOutputRange);
-            _modul.COM.JobQueue.Enqueue(j4);
+            Jobclass analogRangeJob = new Jobclass(this, new JobEventArgs(false));
+            analogRangeJob.Job += new EventHandler<EventArgs>(_modul.ReadAnalogOutputRange);
+            _modul.COM.JobQueue.Enqueue(analogRangeJob);
 
             //channel.ReadActiveCalibration + module.CheckMultical
-            Jobclass j5 = new Jobclass(this, new JobEventArgs(true));
+            Jobclass calibrationJob = new Jobclass(this, new JobEventArgs(true));
             // The calibration is read only through the first channel. The module must therefore
             // have at least one channel.
-            j5.Job += new EventHandler<EventArgs>(_modul.Channels[0].ReadActiveCalibration);
-            j5.visJob += new EventHandler<EventArgs>(_modul.CheckMultical);
-            _modul.COM.JobQueue.Enqueue(j5);
+            calibrationJob.Job += new EventHandler<EventArgs>(_modul.Channels[0].ReadActiveCalibration);
+            calibrationJob.visJob += new EventHandler<EventArgs>(_modul.CheckMultical);
+            _modul.COM.JobQueue.Enqueue(calibrationJob);
         }
         /// <summary>
         /// removes this module from the visualisation

@@ -75,7 +75,7 @@ namespace syteNix
 
             COMPort = new SerialPort(COM, 57600, Parity.None, 8, StopBits.One);
             // SerialPort.ReadTimeout is in milliseconds, so rto is used as milliseconds here.
-            COMPort.ReadTimeout = (int)rto;
+            COMPort.ReadTimeout = rto;
             COMPort.NewLine = "\r";
 
             PortName = COM;
@@ -118,7 +118,7 @@ namespace syteNix
         {
 
             COMPort = new SerialPort(COM, 57600, Parity.None, 8, StopBits.One);
-            COMPort.ReadTimeout = (int)rto;
+            COMPort.ReadTimeout = rto;
             COMPort.NewLine = "\r";
 
             PortName = COM;
@@ -825,10 +825,10 @@ namespace syteNix
                 // byte are skipped, e.g. "41 42 zz" gives "AB".
                 string[] inStrArray = in_str.Split();
 
-                for (int hasharrayvar = 0; hasharrayvar < inStrArray.Count(); hasharrayvar++)
+                for (int i = 0; i < inStrArray.Count(); i++)
                 {
                     byte _byte;
-                    if (byte.TryParse(inStrArray.ElementAt(hasharrayvar), System.Globalization.NumberStyles.HexNumber, null, out _byte))
+                    if (byte.TryParse(inStrArray.ElementAt(i), System.Globalization.NumberStyles.HexNumber, null, out _byte))
                         out_str += Convert.ToChar(_byte);
                 }
             }
@@ -866,7 +866,7 @@ namespace syteNix
             {
                 bool value;
                 lock (LockDEVandCOM)
-                {  value = (bool)DEVisOK;  }
+                {  value = DEVisOK;  }
                 return value;
             }
         }
@@ -876,7 +876,7 @@ namespace syteNix
             {
                 bool value;
                 lock (LockDEVandCOM)
-                { value = (bool)COMhasFailed; }
+                { value = COMhasFailed; }
                 return value;
             }
         }
