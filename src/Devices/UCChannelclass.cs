@@ -11,7 +11,7 @@ namespace AlreTia.Devices
 	/// </summary>
 	public partial class UCChannelclass : UserControl
 	{
-        #region startup methopds
+        #region startup methods
         private Channelclass _ch;
         private Moduleclass _mod;
 
@@ -61,7 +61,7 @@ namespace AlreTia.Devices
         /// Only flips the channel's IsActive flag. The display follows only when GetActive is
         /// called and copies the flag into Enabled.
         /// </summary>
-        private void SetInActive(object sender, EventArgs e)
+        private void ToggleActive(object sender, EventArgs e)
         {
             if (!_ch.IsActive)
             {
@@ -153,17 +153,17 @@ namespace AlreTia.Devices
 			
             CMSChannel = new ContextMenu();
 
-            MenuItem mainMenu;
+            MenuItem miSwitchOnOff;
             if (System.Globalization.CultureInfo.CurrentUICulture.Name.StartsWith("en"))
             {
-                mainMenu = new MenuItem("Switch Off", new EventHandler(SetInActive));
+                miSwitchOnOff = new MenuItem("Switch Off", new EventHandler(ToggleActive));
             }
             else
             {
-                mainMenu = new MenuItem("abschalten", new EventHandler(SetInActive));
+                miSwitchOnOff = new MenuItem("abschalten", new EventHandler(ToggleActive));
             }
-            mainMenu.Name = "switchonoff";
-            CMSChannel.MenuItems.Add(mainMenu);
+            miSwitchOnOff.Name = "switchonoff";
+            CMSChannel.MenuItems.Add(miSwitchOnOff);
 
             this.ContextMenu = CMSChannel;
 
