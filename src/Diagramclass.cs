@@ -122,7 +122,7 @@ namespace AlreTia
 
         protected virtual void _dodispose(object Sender, EventArgs e)
         {
-            var handler = bb;
+            var handler = willDispose;
             if (handler != null)
                 handler(Sender, e);
         }
@@ -134,11 +134,11 @@ namespace AlreTia
         //Eigene Eventdeklaration
         public event EventHandler<EventArgs> WillDispose
         {
-            add { bb += value; }
-            remove { bb -= value; }
+            add { willDispose += value; }
+            remove { willDispose -= value; }
         }
         //mit "add" und "Remove" überschriebene Events
-        EventHandler<EventArgs> bb;
+        EventHandler<EventArgs> willDispose;
 
         #region Dispose
         private bool disposed; // to detect redundant calls
@@ -361,13 +361,12 @@ namespace AlreTia
         /// <param name="Serie"></param>
         public void DelSourceSeries(Seriesclass Serie)
         {
-            System.Predicate<Seriesclass> w = null;
             Seriesclass mySerie;
                 try
                 {
                     // If no series matches, Find returns null and the call throws
                     // NullReferenceException, which is reported like a missing argument.
-                    mySerie = serien.Find(w ?? (w = S => S.Name == Serie.Name)).FreedFrom(this);  // break reference to this object
+                    mySerie = serien.Find(S => S.Name == Serie.Name).FreedFrom(this);  // break reference to this object
                     if (mySerie.Deletable == true)
                     {
                         Serie.OnNameChanged -= mySerie.ChangeName;
@@ -573,12 +572,12 @@ namespace AlreTia
             get
             {
                 double val = Double.MaxValue;
-                foreach (Seriesclass chart in serien)
+                foreach (Seriesclass serie in serien)
                 {
                     // Series without points yet are left out, here and in TimeMax.
-                    if (chart.Points.Count > 0 && val > chart.Points[0].XValue)
+                    if (serie.Points.Count > 0 && val > serie.Points[0].XValue)
                     {
-                        val = chart.Points[0].XValue;
+                        val = serie.Points[0].XValue;
                     }
                 }
                 return val + TimeOffset;

@@ -14,7 +14,7 @@ namespace AlreTia
         {
             DP = dp;
         }
-        public System.Windows.Forms.DataVisualization.Charting.DataPoint DP { get; set; }
+        public DataPoint DP { get; set; }
     }
 
     /// <summary>
@@ -61,7 +61,7 @@ namespace AlreTia
         {
             this._namechanged(Sender, e);
         }
-        private System.Collections.Generic.List<object> seriesusedby = new System.Collections.Generic.List<object>();
+        private List<object> seriesusedby = new List<object>();
         public string OldName { get; private set; }
         private string _name = String.Empty;
         public string Name
@@ -94,7 +94,7 @@ namespace AlreTia
             var difference = this.XOffset - Offset;
             if (difference != 0)
             {
-                foreach (var DataPoint in this.Points) DataPoint.XValue -= difference;
+                foreach (var point in this.Points) point.XValue -= difference;
             }
             this.XOffset = Offset;
         }
@@ -125,13 +125,13 @@ namespace AlreTia
         /// Pending output points per source series, newest first; each waits until every other
         /// source has reported a point after it.
         /// </summary>
-        private System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<Seriesclass, DataPoint>> PointsBuffer;
+        private List<KeyValuePair<Seriesclass, DataPoint>> PointsBuffer;
         /// <summary>
         /// Last raw point reported per source series, newest first, used as the left end of linear
         /// interpolation.
         /// </summary>
-        private System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<Seriesclass, DataPoint>> PreviousPoints;
-        private System.Collections.Generic.List<DataPoint> CalcBuffer;
+        private List<KeyValuePair<Seriesclass, DataPoint>> PreviousPoints;
+        private List<DataPoint> CalcBuffer;
         public Seriesclass(object parent)
         {
             this.Parent = parent;
