@@ -99,13 +99,11 @@ namespace AlreTia
                 if (h < (uccp[0].Bottom + 7))
                     h = (uccp[0].Bottom + 7);   //Don't allow smaller hight than header to be visible
 
-                int w = uccp.Last().Right;
                 AutoScroll = true;
                 VScroll = true;
             }
             else
             {
-                int w = uccp.Last().Right;
                 AutoScroll = false;
                 VScroll = false;
             }
@@ -377,10 +375,10 @@ namespace AlreTia
                 return;
             while (uc.Count() > 0)
             {
-                var i = uc.Last();
-                this.Controls.Remove(i);
+                var panel = uc.Last();
+                this.Controls.Remove(panel);
                 uc.RemoveAt(uc.Count - 1);
-                i.Dispose();
+                panel.Dispose();
             }
 
             if (_module != null && _module.Count > 0)

@@ -23,11 +23,11 @@ namespace AlreTia.ModuleProperties
             set 
             {
                 //in TXT-Obj ist der auf max. Nachkommastellen gerundete Wert . Also braucht man erst danach an Nachkommstl. runden.
-                double _test = 0.0;
+                double rounded = 0.0;
                 // Math.Round accepts at most 15 digits, so DecimalPlaces above 15 makes the setter
                 // return and leave the old value unchanged.
                 try
-                { _test = Math.Round(value, (int)this.DecimalPlaces); }
+                { rounded = Math.Round(value, this.DecimalPlaces); }
                 catch (ArgumentOutOfRangeException) { return; }
 
                 // Rounding comes first, so the limits are checked against the rounded value: with
@@ -36,21 +36,21 @@ namespace AlreTia.ModuleProperties
                 {
                     if (_automaticcorrection)
                     {//Fall A:
-                        if (_test > AbsoluteLimits.Max) _test = AbsoluteLimits.Max;
-                        if (_test < AbsoluteLimits.Min) _test = AbsoluteLimits.Min;
+                        if (rounded > AbsoluteLimits.Max) rounded = AbsoluteLimits.Max;
+                        if (rounded < AbsoluteLimits.Min) rounded = AbsoluteLimits.Min;
                     }
                     else
                     {//Fall B:
-                        if (_test > AbsoluteLimits.Max) { this.txt.BackColor = Color.OrangeRed; this.LimitOK = false; }
-                        if (_test < AbsoluteLimits.Min) { this.txt.BackColor = Color.OrangeRed; this.LimitOK = false; }
+                        if (rounded > AbsoluteLimits.Max) { this.txt.BackColor = Color.OrangeRed; this.LimitOK = false; }
+                        if (rounded < AbsoluteLimits.Min) { this.txt.BackColor = Color.OrangeRed; this.LimitOK = false; }
                         // In flag mode the value is stored even when out of range; LimitOK and the
                         // red background are the only signal.
-                        if (_test <= AbsoluteLimits.Max && _test >= AbsoluteLimits.Min)
+                        if (rounded <= AbsoluteLimits.Max && rounded >= AbsoluteLimits.Min)
                         { this.txt.BackColor = SystemColors.Window; this.LimitOK = true; }
                     }
                 }
 
-                this._value = _test;
+                this._value = rounded;
                 UpdateTXT();
             }
         }
@@ -124,9 +124,9 @@ namespace AlreTia.ModuleProperties
 		private void txt_Leave(object Sender, EventArgs e)
         {
             //Zuerst Nachkommastellen berücksichtigen. Dann Limits checken.
-            double _dAbovecheck = 0.0;
+            double rounded = 0.0;
             try
-            {_dAbovecheck = Math.Round(Convert.ToDouble(this.txt.Text), (int)this.DecimalPlaces);}
+            {rounded = Math.Round(Convert.ToDouble(this.txt.Text), this.DecimalPlaces);}
             catch (OverflowException) 
             {this.txt.Revert(); return;}
             catch (FormatException)
@@ -135,22 +135,22 @@ namespace AlreTia.ModuleProperties
             {
                 if (this._automaticcorrection) 
                 {//Fall A:
-                    if (_dAbovecheck > AbsoluteLimits.Max) _dAbovecheck = AbsoluteLimits.Max;
-                    if (_dAbovecheck < AbsoluteLimits.Min) _dAbovecheck = AbsoluteLimits.Min;
+                    if (rounded > AbsoluteLimits.Max) rounded = AbsoluteLimits.Max;
+                    if (rounded < AbsoluteLimits.Min) rounded = AbsoluteLimits.Min;
                 }
                 else 
                 {//Fall B:
-                    if (_dAbovecheck > AbsoluteLimits.Max) { this.txt.BackColor = Color.OrangeRed; this.LimitOK = false; }
-                    if (_dAbovecheck < AbsoluteLimits.Min) { this.txt.BackColor = Color.OrangeRed; this.LimitOK = false; }
-                    if (_dAbovecheck <= AbsoluteLimits.Max && _dAbovecheck >=AbsoluteLimits.Min) 
+                    if (rounded > AbsoluteLimits.Max) { this.txt.BackColor = Color.OrangeRed; this.LimitOK = false; }
+                    if (rounded < AbsoluteLimits.Min) { this.txt.BackColor = Color.OrangeRed; this.LimitOK = false; }
+                    if (rounded <= AbsoluteLimits.Max && rounded >=AbsoluteLimits.Min) 
                     { this.txt.BackColor = SystemColors.Window; this.LimitOK = true; }
                 }
             }
             // The event fires only when the rounded and limited value differs; the box is
             // rewritten either way so the display is normalised.
-            if (this._value != _dAbovecheck) 
+            if (this._value != rounded) 
             {
-                this._value = _dAbovecheck;
+                this._value = rounded;
                 this.UpdateTXT(); 
                 // Handlers receive null as their EventArgs.
                 this.OnValueChanged(null); //Eigentliche Ereignis-Ausführung
@@ -245,8 +245,8 @@ namespace AlreTia.ModuleProperties
 
             if (_automaticcorrection) 
             {//Fall A:
-                if (_value > newAbsoluteLimits.Max) { _value = newAbsoluteLimits.Max; txt.Text = Math.Round(_value, (int)_decimalplaces).ToString("F"+_decimalplaces.ToString()); OnValueChanged(null); }
-                if (_value < newAbsoluteLimits.Min) { _value = newAbsoluteLimits.Min; txt.Text = Math.Round(_value, (int)_decimalplaces).ToString("F"+_decimalplaces.ToString()); OnValueChanged(null); }
+                if (_value > newAbsoluteLimits.Max) { _value = newAbsoluteLimits.Max; txt.Text = Math.Round(_value, _decimalplaces).ToString("F"+_decimalplaces.ToString()); OnValueChanged(null); }
+                if (_value < newAbsoluteLimits.Min) { _value = newAbsoluteLimits.Min; txt.Text = Math.Round(_value, _decimalplaces).ToString("F"+_decimalplaces.ToString()); OnValueChanged(null); }
             }
             else
             {

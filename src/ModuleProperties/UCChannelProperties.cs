@@ -89,7 +89,7 @@ namespace AlreTia.ModuleProperties
 
             uc1Averaging.ContextMenu = new ContextMenu();
             uc1Averaging.ContextMenuStrip = new ContextMenuStrip();
-            uc1Averaging.ContextMenu.Name = uc1Averaging .Name;
+            uc1Averaging.ContextMenu.Name = uc1Averaging.Name;
             uc1Averaging.ContextMenu.MenuItems.Add("Mittelwertbildung:");
             uc1Averaging.ContextMenu.MenuItems[0].Enabled = false;
             uc1Averaging.ContextMenu.MenuItems.Add("für dieses Modul übernehmen", SetValuesForModule);
@@ -151,10 +151,10 @@ namespace AlreTia.ModuleProperties
             #region  Buttons nach dem Lesen aktivieren
             // Queued after the read jobs so the buttons become usable only once the reads ahead of
             // it in the queue have run.
-            syteNix.Jobclass juenab = new syteNix.Jobclass(Channel, new syteNix.JobEventArgs(true));
-            juenab.visJob += new EventHandler<EventArgs>(btnSetChanges_Enable);
-            juenab.visJob += new EventHandler<EventArgs>(btnActivate_Update);
-            Channel.Module.COM.JobQueue.Enqueue(juenab);
+            syteNix.Jobclass enableButtonsJob = new syteNix.Jobclass(Channel, new syteNix.JobEventArgs(true));
+            enableButtonsJob.visJob += new EventHandler<EventArgs>(btnSetChanges_Enable);
+            enableButtonsJob.visJob += new EventHandler<EventArgs>(btnActivate_Update);
+            Channel.Module.COM.JobQueue.Enqueue(enableButtonsJob);
             #endregion
 
             #endregion
@@ -167,7 +167,7 @@ namespace AlreTia.ModuleProperties
         public void Layout(object sender, EventArgs e)       
         {
             uc1Averaging.Left = uc1TempOffset.Right;
-            uc1CaliNr.Left = uc1Averaging. Right;
+            uc1CaliNr.Left = uc1Averaging.Right;
         }
 
         #region Analogout
