@@ -238,9 +238,7 @@ namespace AlreTia
             // "00:00:00.4" and accepts "00:00:00.5".
             if(val.TotalMilliseconds < _newlogjob.TimeIntervalMin)
             {
-                String f;
-                 f = String.Format("Interval muß größer sein als {0} Millisekunden", _newlogjob.TimeIntervalMin);
-                MessageBox.Show(f, "Interval zu klein");
+                MessageBox.Show(String.Format("Interval muß größer sein als {0} Millisekunden", _newlogjob.TimeIntervalMin), "Interval zu klein");
 
                 txtLogInterval.Revert();
                 ePLoginterval.SetError(txtLogInterval, "keine gültige Intervalangabe!");

@@ -798,7 +798,7 @@ namespace AlreTia.LogJob
       if (ChangeNameInFile.Count > 0)
       {
         bool test = true;
-        int kenn3 = channellogs.Count;
+        int channelCount = channellogs.Count;
         while (test)
         {
           try
@@ -811,14 +811,14 @@ namespace AlreTia.LogJob
             // Uhrzeit"/"Temperatur" row, and data starts after that. In the individual layout
             // names are only in odd columns 1, 3, 5, and so on, which is why col steps by 2.
             int row = Firstrow - 2;
-            for (col = 1; col < kenn3 * 2; col += 2)
+            for (col = 1; col < channelCount * 2; col += 2)
             {
               if (excelsheet.Cells[row, col].Value.ToString() == pair.Value)
               {
                 break;
               }
             }
-            if (col < kenn3 * 2)
+            if (col < channelCount * 2)
             {
               excelsheet.Cells[row, col].Value = pair.Key.Name;
             }
@@ -906,7 +906,7 @@ namespace AlreTia.LogJob
       if (ChangeNameInFile.Count > 0)
       {
         bool test = true;
-        int kenn3 = channellogs.Count + 1;
+        int lastNameColumn = channellogs.Count + 1;
         while (test)
         {
           try
@@ -914,15 +914,15 @@ namespace AlreTia.LogJob
             KeyValuePair<Channelclass, string> pair = ChangeNameInFile.Dequeue();
             test = true;
             // In the common layout, column 1 is time and channel names sit in columns 2 to
-            // Count+1, so col runs up to kenn3.
-            for (col = 2; col < kenn3 + 1; col++)
+            // Count+1, so col runs up to lastNameColumn.
+            for (col = 2; col < lastNameColumn + 1; col++)
             {
               if (excelsheet.Cells[Headerrows - 1, col].Value.ToString() == pair.Value)
               {
                 break;
               }
             }
-            if (col < kenn3 + 1)
+            if (col < lastNameColumn + 1)
             {
               excelsheet.Cells[Headerrows - 1, col].Value = pair.Key.Name;
             }
@@ -950,10 +950,10 @@ namespace AlreTia.LogJob
           // das Matrixformat wird geschrieben
           foreach (Seriesclass series in channellogs)
           {
-            int colu;
-            if (ExcelColumns.TryGetValue(series, out colu))
+            int column;
+            if (ExcelColumns.TryGetValue(series, out column))
             {
-              excelsheet.Cells[i + Firstrow, colu].Value = series.Points[i].YValues[0];
+              excelsheet.Cells[i + Firstrow, column].Value = series.Points[i].YValues[0];
               // The shared time column gets the mean X value of all channels for this sample. Each
               // X value is divided by channellogs.Count before it is added, so a channel missing
               // from ExcelColumns lowers the mean rather than being left out of it.
