@@ -9,15 +9,15 @@ namespace AlreTia
     public partial class frmDiagram : Form
     {
 
-        public List<AlreTia.Devices.Channelclass> Channels { get { return _channels; } }
-        private List<AlreTia.Devices.Channelclass> _channels;
+        public List<Channelclass> Channels { get { return _channels; } }
+        private List<Channelclass> _channels;
         private Diagramclass _newdiagram;
 
         public frmDiagram(List<COMclass> COMs )
         {
             InitializeComponent();
             
-            _channels = new List<AlreTia.Devices.Channelclass>();
+            _channels = new List<Channelclass>();
             _newdiagram = new Diagramclass(MainFrm.FT_UserData.LogIntervalMin);
             txtDiagramName.Text = _newdiagram.Name;
             txtLogInterval.Text = _newdiagram.LogInterval.ToString();

@@ -63,14 +63,14 @@ namespace AlreTia
 
             // The operator of the previous token, so the sequence is checked across tokens.
             char lastOperator = '=', currOperator;
-            int ret;
+            int operatorIndex;
             foreach (string item in fparts)
             {
                 // Tokens without an operator character are not checked.
-                ret = item.IndexOfAny(AssignOps);
-                if (ret > -1)
+                operatorIndex = item.IndexOfAny(AssignOps);
+                if (operatorIndex > -1)
                 {
-                    currOperator = item[ret];
+                    currOperator = item[operatorIndex];
                     // current Operator gefunden!
                     // prüfe den String davor bzw danach gibt es Messreihen Strings
                     if (lBMessreihen.Items.Contains(item.Trim(' ').Trim(currOperator)))

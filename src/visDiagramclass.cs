@@ -432,7 +432,7 @@ namespace AlreTia
         {
             DataPoint _data;
             Seriesclass[] _Series;
-            System.Collections.Generic.IEnumerator<DataPoint>[] _enums;
+            IEnumerator<DataPoint>[] _enums;
             bool[] more;
             string _list = "";
             string _line = "";
@@ -440,7 +440,7 @@ namespace AlreTia
             string _fileName = "";
             string _lastSeen;
             int _arrsize;
-            bool _doTimeCorecction = false;
+            bool _doTimeCorrection = false;
             char _separator = '\t';
             try
             {
@@ -449,7 +449,7 @@ namespace AlreTia
                 // and later are exported; both arrays are one shorter than the chart's series
                 // count.
                 _Series = new Seriesclass[_arrsize - 1];
-                _enums = new System.Collections.Generic.IEnumerator<DataPoint>[_arrsize - 1];
+                _enums = new IEnumerator<DataPoint>[_arrsize - 1];
                 // more is indexed with index - 1 just like the other arrays, so its last slot is
                 // never read.
                 more = new bool[_arrsize];
@@ -488,7 +488,7 @@ namespace AlreTia
                     // otherwise points within one second would share the same text.
                     if (diagram.LogInterval.TotalMilliseconds < 1000)
                     {
-                        _doTimeCorecction = true;
+                        _doTimeCorrection = true;
                     }
                     string _strTime;
                     using (System.IO.StreamWriter _sw = new System.IO.StreamWriter(_lastSeen))
@@ -532,7 +532,7 @@ namespace AlreTia
                                         //1st: Serie mit Messwert enthalten
                                         _anymoreData = true;
                                         _data = _enums[_index - 1].Current;
-                                        if (_doTimeCorecction)
+                                        if (_doTimeCorrection)
                                         {
                                             _strTime = DateTime.FromOADate(_data.XValue).ToString(cDateTimeFormatMsec);
                                             DateTime _time = DateTime.FromOADate(_data.XValue);
@@ -628,7 +628,7 @@ namespace AlreTia
                 int _mouseposY = e.Y - mousepos_y;
                 // With Ctrl held the drag is restricted to the axis with the larger movement, e.g.
                 // a drag of 40 px right and 5 px down only moves X.
-                if (System.Windows.Forms.Control.ModifierKeys == Keys.Control)
+                if (Control.ModifierKeys == Keys.Control)
                 {
                     if (Math.Abs(_mouseposX) < Math.Abs(_mouseposY))
                         _mouseposX = 0;
@@ -666,7 +666,7 @@ namespace AlreTia
 
         private void chart_DoubleClick(object sender, MouseEventArgs e)
         {
-            if (System.Windows.Forms.Control.ModifierKeys == Keys.Control)
+            if (Control.ModifierKeys == Keys.Control)
             {
                 if (rbscale.Checked)
                 {
@@ -733,7 +733,7 @@ namespace AlreTia
                 chart.ChartAreas[0].AxisX.Minimum = diagram.XScale.Min.ToOADate();
             // Plain wheel shifts the Y range by one major tick interval up or down; with Y locked
             // the wheel does nothing.
-            if (System.Windows.Forms.Control.ModifierKeys == Keys.None)
+            if (Control.ModifierKeys == Keys.None)
             {
                 if (cBLockY.Checked == true)
                     return;
@@ -758,12 +758,12 @@ namespace AlreTia
             // tenth of its width, split between both ends by the relative mouse position, e.g. a
             // mouse at 25% of the width moves the minimum by a quarter and the maximum by three
             // quarters of that tenth.
-            if (System.Windows.Forms.Control.ModifierKeys == Keys.Control)
+            if (Control.ModifierKeys == Keys.Control)
             {
                 Point _pos = this.PointToClient(Control.MousePosition);
-                double _relativeMouseX = (double)_pos.X/(double)chart.Width;
+                double _relativeMouseX = (double)_pos.X / chart.Width;
                 // Relative Y is measured from the bottom, so 0 is the bottom edge and 1 the top.
-                double _relativeMouseY = 1- (double)this.PointToClient(Control.MousePosition).Y / (double)chart.Height;
+                double _relativeMouseY = 1- (double)this.PointToClient(Control.MousePosition).Y / chart.Height;
                 double _max = chart.ChartAreas[0].AxisX.Maximum;
                 // An automatic (NaN) axis limit is replaced by the diagram's data range so the
                 // tenth can be computed.
@@ -802,7 +802,7 @@ namespace AlreTia
                 }
             }
             // Shift plus wheel scrolls X by a tenth of the visible range and keeps Y unchanged.
-            if (System.Windows.Forms.Control.ModifierKeys == Keys.Shift)
+            if (Control.ModifierKeys == Keys.Shift)
             {
                 double x = chart.ChartAreas[0].AxisX.Maximum;
                 if (double.IsNaN(x))

@@ -76,7 +76,7 @@ namespace AlreTia
         }
         private void delLine()
         {
-            _eraserpen.Width = (float)_serie.BorderWidth;
+            _eraserpen.Width = _serie.BorderWidth;
             // The y offset of 7 matches drawLine, so the eraser lands exactly on the drawn line.
             // Example: Location (10,40) erases from (10,47) to (26,47).
             if (!GraphReady()) return;
