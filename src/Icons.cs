@@ -19,11 +19,11 @@ namespace AlreTia
 		{
 			get
 			{
-				if (object.ReferenceEquals(Icons.resourceMan, null))
+				if (object.ReferenceEquals(resourceMan, null))
 				{
-					Icons.resourceMan = new ResourceManager("AlreTia.Icons", typeof(Icons).Assembly);
+					resourceMan = new ResourceManager("AlreTia.Icons", typeof(Icons).Assembly);
 				}
-				return Icons.resourceMan;
+				return resourceMan;
 			}
 		}
 
@@ -32,11 +32,11 @@ namespace AlreTia
 		{
 			get
 			{
-				return Icons.resourceCulture;
+				return resourceCulture;
 			}
 			set
 			{
-				Icons.resourceCulture = value;
+				resourceCulture = value;
 			}
 		}
 
@@ -44,8 +44,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = Icons.ResourceManager.GetObject("Error_18", Icons.resourceCulture);
-				return (Bitmap)@object;
+				return (Bitmap)ResourceManager.GetObject("Error_18", resourceCulture);
 			}
 		}
 
@@ -53,8 +52,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = Icons.ResourceManager.GetObject("error_red_12X12", Icons.resourceCulture);
-				return (Bitmap)@object;
+				return (Bitmap)ResourceManager.GetObject("error_red_12X12", resourceCulture);
 			}
 		}
 
@@ -62,8 +60,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = Icons.ResourceManager.GetObject("PlayHS", Icons.resourceCulture);
-				return (Bitmap)@object;
+				return (Bitmap)ResourceManager.GetObject("PlayHS", resourceCulture);
 			}
 		}
 
@@ -71,8 +68,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = Icons.ResourceManager.GetObject("PauseHS", Icons.resourceCulture);
-				return (Bitmap)@object;
+				return (Bitmap)ResourceManager.GetObject("PauseHS", resourceCulture);
 			}
 		}
 	}

@@ -20,12 +20,11 @@ namespace AlreTia
 		{
 			get
 			{
-				if (object.ReferenceEquals(Options.resourceMan, null))
+				if (object.ReferenceEquals(resourceMan, null))
 				{
-					ResourceManager resourceManager = new ResourceManager("AlreTia.Options", typeof(AlreTia.Options).Assembly);
-					AlreTia.Options.resourceMan = resourceManager;
+					resourceMan = new ResourceManager("AlreTia.Options", typeof(Options).Assembly);
 				}
-				return AlreTia.Options.resourceMan;
+				return resourceMan;
 			}
 		}
 
@@ -34,11 +33,11 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.resourceCulture;
+				return resourceCulture;
 			}
 			set
 			{
-				AlreTia.Options.resourceCulture = value;
+				resourceCulture = value;
 			}
 		}
 
@@ -46,8 +45,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("btnChangeProfilePath.Anchor", AlreTia.Options.resourceCulture);
-				return (AnchorStyles)@object;
+				return (AnchorStyles)ResourceManager.GetObject("btnChangeProfilePath.Anchor", resourceCulture);
 			}
 		}
 
@@ -55,8 +53,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("btnChangeProfilePath.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("btnChangeProfilePath.Location", resourceCulture);
 			}
 		}
 
@@ -64,8 +61,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("btnChangeProfilePath.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("btnChangeProfilePath.Size", resourceCulture);
 			}
 		}
 
@@ -73,8 +69,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("btnChangeProfilePath.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("btnChangeProfilePath.TabIndex", resourceCulture);
 			}
 		}
 
@@ -82,7 +77,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("btnChangeProfilePath.Text", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("btnChangeProfilePath.Text", resourceCulture);
 			}
 		}
 
@@ -90,7 +85,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("btnChangeProfilePath.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("btnChangeProfilePath.ToolTip", resourceCulture);
 			}
 		}
 
@@ -98,8 +93,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("btnClose.Anchor", AlreTia.Options.resourceCulture);
-				return (AnchorStyles)@object;
+				return (AnchorStyles)ResourceManager.GetObject("btnClose.Anchor", resourceCulture);
 			}
 		}
 
@@ -107,8 +101,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("btnClose.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("btnClose.Location", resourceCulture);
 			}
 		}
 
@@ -116,8 +109,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("btnClose.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("btnClose.Size", resourceCulture);
 			}
 		}
 
@@ -125,8 +117,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("btnClose.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("btnClose.TabIndex", resourceCulture);
 			}
 		}
 
@@ -134,7 +125,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("btnClose.Text", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("btnClose.Text", resourceCulture);
 			}
 		}
 
@@ -142,7 +133,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("btnClose.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("btnClose.ToolTip", resourceCulture);
 			}
 		}
 
@@ -150,8 +141,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("btnLogPath.Anchor", AlreTia.Options.resourceCulture);
-				return (AnchorStyles)@object;
+				return (AnchorStyles)ResourceManager.GetObject("btnLogPath.Anchor", resourceCulture);
 			}
 		}
 
@@ -159,8 +149,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("btnLogPath.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("btnLogPath.Location", resourceCulture);
 			}
 		}
 
@@ -168,8 +157,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("btnLogPath.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("btnLogPath.Size", resourceCulture);
 			}
 		}
 
@@ -177,8 +165,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("btnLogPath.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("btnLogPath.TabIndex", resourceCulture);
 			}
 		}
 
@@ -186,7 +173,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("btnLogPath.Text", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("btnLogPath.Text", resourceCulture);
 			}
 		}
 
@@ -194,7 +181,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("btnLogPath.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("btnLogPath.ToolTip", resourceCulture);
 			}
 		}
 
@@ -202,8 +189,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("cBElapsed.AutoSize", AlreTia.Options.resourceCulture);
-				return (bool)@object;
+				return (bool)ResourceManager.GetObject("cBElapsed.AutoSize", resourceCulture);
 			}
 		}
 
@@ -211,8 +197,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("cBElapsed.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("cBElapsed.Location", resourceCulture);
 			}
 		}
 
@@ -220,8 +205,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("cBElapsed.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("cBElapsed.Size", resourceCulture);
 			}
 		}
 
@@ -229,8 +213,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("cBElapsed.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("cBElapsed.TabIndex", resourceCulture);
 			}
 		}
 
@@ -238,7 +221,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("cBElapsed.Text", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("cBElapsed.Text", resourceCulture);
 			}
 		}
 
@@ -246,7 +229,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("cBElapsed.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("cBElapsed.ToolTip", resourceCulture);
 			}
 		}
 
@@ -254,8 +237,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("cBRememberLastLogSettings.AutoSize", AlreTia.Options.resourceCulture);
-				return (bool)@object;
+				return (bool)ResourceManager.GetObject("cBRememberLastLogSettings.AutoSize", resourceCulture);
 			}
 		}
 
@@ -263,8 +245,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("cBRememberLastLogSettings.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("cBRememberLastLogSettings.Location", resourceCulture);
 			}
 		}
 
@@ -272,8 +253,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("cBRememberLastLogSettings.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("cBRememberLastLogSettings.Size", resourceCulture);
 			}
 		}
 
@@ -281,8 +261,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("cBRememberLastLogSettings.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("cBRememberLastLogSettings.TabIndex", resourceCulture);
 			}
 		}
 
@@ -290,7 +269,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("cBRememberLastLogSettings.Text", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("cBRememberLastLogSettings.Text", resourceCulture);
 			}
 		}
 
@@ -298,7 +277,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("cBRememberLastLogSettings.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("cBRememberLastLogSettings.ToolTip", resourceCulture);
 			}
 		}
 
@@ -306,8 +285,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("cBuseLastProfile.AutoSize", AlreTia.Options.resourceCulture);
-				return (bool)@object;
+				return (bool)ResourceManager.GetObject("cBuseLastProfile.AutoSize", resourceCulture);
 			}
 		}
 
@@ -315,8 +293,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("cBuseLastProfile.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("cBuseLastProfile.Location", resourceCulture);
 			}
 		}
 
@@ -324,8 +301,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("cBuseLastProfile.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("cBuseLastProfile.Size", resourceCulture);
 			}
 		}
 
@@ -333,8 +309,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("cBuseLastProfile.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("cBuseLastProfile.TabIndex", resourceCulture);
 			}
 		}
 
@@ -342,7 +317,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("cBuseLastProfile.Text", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("cBuseLastProfile.Text", resourceCulture);
 			}
 		}
 
@@ -350,7 +325,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("cBuseLastProfile.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("cBuseLastProfile.ToolTip", resourceCulture);
 			}
 		}
 
@@ -358,8 +333,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("cBuseLastProfilePath.AutoSize", AlreTia.Options.resourceCulture);
-				return (bool)@object;
+				return (bool)ResourceManager.GetObject("cBuseLastProfilePath.AutoSize", resourceCulture);
 			}
 		}
 
@@ -367,8 +341,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("cBuseLastProfilePath.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("cBuseLastProfilePath.Location", resourceCulture);
 			}
 		}
 
@@ -376,8 +349,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("cBuseLastProfilePath.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("cBuseLastProfilePath.Size", resourceCulture);
 			}
 		}
 
@@ -385,8 +357,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("cBuseLastProfilePath.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("cBuseLastProfilePath.TabIndex", resourceCulture);
 			}
 		}
 
@@ -394,7 +365,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("cBuseLastProfilePath.Text", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("cBuseLastProfilePath.Text", resourceCulture);
 			}
 		}
 
@@ -402,7 +373,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("cBuseLastProfilePath.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("cBuseLastProfilePath.ToolTip", resourceCulture);
 			}
 		}
 
@@ -410,7 +381,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("folderBrowserDialog.SelectedPath", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("folderBrowserDialog.SelectedPath", resourceCulture);
 			}
 		}
 
@@ -418,8 +389,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("folderBrowserDialog.TrayLocation", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("folderBrowserDialog.TrayLocation", resourceCulture);
 			}
 		}
 
@@ -427,8 +397,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("gBMeasurementData.Dock", AlreTia.Options.resourceCulture);
-				return (DockStyle)@object;
+				return (DockStyle)ResourceManager.GetObject("gBMeasurementData.Dock", resourceCulture);
 			}
 		}
 
@@ -436,8 +405,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("gBMeasurementData.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("gBMeasurementData.Location", resourceCulture);
 			}
 		}
 
@@ -445,8 +413,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("gBMeasurementData.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("gBMeasurementData.Size", resourceCulture);
 			}
 		}
 
@@ -454,8 +421,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("gBMeasurementData.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("gBMeasurementData.TabIndex", resourceCulture);
 			}
 		}
 
@@ -463,7 +429,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("gBMeasurementData.Text", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("gBMeasurementData.Text", resourceCulture);
 			}
 		}
 
@@ -471,7 +437,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("gBMeasurementData.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("gBMeasurementData.ToolTip", resourceCulture);
 			}
 		}
 
@@ -479,8 +445,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblLogIntervalMin.AutoSize", AlreTia.Options.resourceCulture);
-				return (bool)@object;
+				return (bool)ResourceManager.GetObject("lblLogIntervalMin.AutoSize", resourceCulture);
 			}
 		}
 
@@ -488,8 +453,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblLogIntervalMin.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("lblLogIntervalMin.Location", resourceCulture);
 			}
 		}
 
@@ -497,8 +461,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblLogIntervalMin.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("lblLogIntervalMin.Size", resourceCulture);
 			}
 		}
 
@@ -506,8 +469,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblLogIntervalMin.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("lblLogIntervalMin.TabIndex", resourceCulture);
 			}
 		}
 
@@ -515,7 +477,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("lblLogIntervalMin.Text", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("lblLogIntervalMin.Text", resourceCulture);
 			}
 		}
 
@@ -523,7 +485,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("lblLogIntervalMin.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("lblLogIntervalMin.ToolTip", resourceCulture);
 			}
 		}
 
@@ -531,8 +493,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblStandardLogDuration.AutoSize", AlreTia.Options.resourceCulture);
-				return (bool)@object;
+				return (bool)ResourceManager.GetObject("lblStandardLogDuration.AutoSize", resourceCulture);
 			}
 		}
 
@@ -540,8 +501,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblStandardLogDuration.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("lblStandardLogDuration.Location", resourceCulture);
 			}
 		}
 
@@ -549,8 +509,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblStandardLogDuration.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("lblStandardLogDuration.Size", resourceCulture);
 			}
 		}
 
@@ -558,8 +517,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblStandardLogDuration.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("lblStandardLogDuration.TabIndex", resourceCulture);
 			}
 		}
 
@@ -567,7 +525,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("lblStandardLogDuration.Text", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("lblStandardLogDuration.Text", resourceCulture);
 			}
 		}
 
@@ -575,7 +533,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("lblStandardLogDuration.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("lblStandardLogDuration.ToolTip", resourceCulture);
 			}
 		}
 
@@ -583,8 +541,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblStandardLogInterval.AutoSize", AlreTia.Options.resourceCulture);
-				return (bool)@object;
+				return (bool)ResourceManager.GetObject("lblStandardLogInterval.AutoSize", resourceCulture);
 			}
 		}
 
@@ -592,8 +549,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblStandardLogInterval.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("lblStandardLogInterval.Location", resourceCulture);
 			}
 		}
 
@@ -601,8 +557,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblStandardLogInterval.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("lblStandardLogInterval.Size", resourceCulture);
 			}
 		}
 
@@ -610,8 +565,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblStandardLogInterval.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("lblStandardLogInterval.TabIndex", resourceCulture);
 			}
 		}
 
@@ -619,7 +573,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("lblStandardLogInterval.Text", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("lblStandardLogInterval.Text", resourceCulture);
 			}
 		}
 
@@ -627,7 +581,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("lblStandardLogInterval.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("lblStandardLogInterval.ToolTip", resourceCulture);
 			}
 		}
 
@@ -635,8 +589,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblStandardLogPath.AutoSize", AlreTia.Options.resourceCulture);
-				return (bool)@object;
+				return (bool)ResourceManager.GetObject("lblStandardLogPath.AutoSize", resourceCulture);
 			}
 		}
 
@@ -644,8 +597,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblStandardLogPath.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("lblStandardLogPath.Location", resourceCulture);
 			}
 		}
 
@@ -653,8 +605,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblStandardLogPath.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("lblStandardLogPath.Size", resourceCulture);
 			}
 		}
 
@@ -662,8 +613,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblStandardLogPath.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("lblStandardLogPath.TabIndex", resourceCulture);
 			}
 		}
 
@@ -671,7 +621,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("lblStandardLogPath.Text", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("lblStandardLogPath.Text", resourceCulture);
 			}
 		}
 
@@ -679,8 +629,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblStandardLogPath.TextAlign", AlreTia.Options.resourceCulture);
-				return (System.Drawing.ContentAlignment)@object;
+				return (System.Drawing.ContentAlignment)ResourceManager.GetObject("lblStandardLogPath.TextAlign", resourceCulture);
 			}
 		}
 
@@ -688,7 +637,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("lblStandardLogPath.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("lblStandardLogPath.ToolTip", resourceCulture);
 			}
 		}
 
@@ -696,8 +645,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblStandardLogWriteInterval.AutoSize", AlreTia.Options.resourceCulture);
-				return (bool)@object;
+				return (bool)ResourceManager.GetObject("lblStandardLogWriteInterval.AutoSize", resourceCulture);
 			}
 		}
 
@@ -705,8 +653,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblStandardLogWriteInterval.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("lblStandardLogWriteInterval.Location", resourceCulture);
 			}
 		}
 
@@ -714,8 +661,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblStandardLogWriteInterval.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("lblStandardLogWriteInterval.Size", resourceCulture);
 			}
 		}
 
@@ -723,8 +669,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblStandardLogWriteInterval.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("lblStandardLogWriteInterval.TabIndex", resourceCulture);
 			}
 		}
 
@@ -732,7 +677,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("lblStandardLogWriteInterval.Text", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("lblStandardLogWriteInterval.Text", resourceCulture);
 			}
 		}
 
@@ -740,7 +685,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("lblStandardLogWriteInterval.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("lblStandardLogWriteInterval.ToolTip", resourceCulture);
 			}
 		}
 
@@ -748,8 +693,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblStandardProfilePath.AutoSize", AlreTia.Options.resourceCulture);
-				return (bool)@object;
+				return (bool)ResourceManager.GetObject("lblStandardProfilePath.AutoSize", resourceCulture);
 			}
 		}
 
@@ -757,8 +701,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblStandardProfilePath.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("lblStandardProfilePath.Location", resourceCulture);
 			}
 		}
 
@@ -766,8 +709,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblStandardProfilePath.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("lblStandardProfilePath.Size", resourceCulture);
 			}
 		}
 
@@ -775,8 +717,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("lblStandardProfilePath.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("lblStandardProfilePath.TabIndex", resourceCulture);
 			}
 		}
 
@@ -784,7 +725,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("lblStandardProfilePath.Text", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("lblStandardProfilePath.Text", resourceCulture);
 			}
 		}
 
@@ -792,7 +733,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("lblStandardProfilePath.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("lblStandardProfilePath.ToolTip", resourceCulture);
 			}
 		}
 
@@ -800,8 +741,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("nudLogIntervalMin.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("nudLogIntervalMin.Location", resourceCulture);
 			}
 		}
 
@@ -809,8 +749,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("nudLogIntervalMin.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("nudLogIntervalMin.Size", resourceCulture);
 			}
 		}
 
@@ -818,8 +757,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("nudLogIntervalMin.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("nudLogIntervalMin.TabIndex", resourceCulture);
 			}
 		}
 
@@ -827,7 +765,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("nudLogIntervalMin.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("nudLogIntervalMin.ToolTip", resourceCulture);
 			}
 		}
 
@@ -835,8 +773,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("panelProfilePath.Anchor", AlreTia.Options.resourceCulture);
-				return (AnchorStyles)@object;
+				return (AnchorStyles)ResourceManager.GetObject("panelProfilePath.Anchor", resourceCulture);
 			}
 		}
 
@@ -844,8 +781,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("panelProfilePath.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("panelProfilePath.Location", resourceCulture);
 			}
 		}
 
@@ -853,8 +789,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("panelProfilePath.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("panelProfilePath.Size", resourceCulture);
 			}
 		}
 
@@ -862,8 +797,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("panelProfilePath.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("panelProfilePath.TabIndex", resourceCulture);
 			}
 		}
 
@@ -871,7 +805,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("panelProfilePath.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("panelProfilePath.ToolTip", resourceCulture);
 			}
 		}
 
@@ -879,8 +813,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("panelStandardLogging.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("panelStandardLogging.Location", resourceCulture);
 			}
 		}
 
@@ -888,8 +821,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("panelStandardLogging.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("panelStandardLogging.Size", resourceCulture);
 			}
 		}
 
@@ -897,8 +829,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("panelStandardLogging.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("panelStandardLogging.TabIndex", resourceCulture);
 			}
 		}
 
@@ -906,7 +837,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("panelStandardLogging.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("panelStandardLogging.ToolTip", resourceCulture);
 			}
 		}
 
@@ -914,8 +845,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("pBExcelFormat.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("pBExcelFormat.Location", resourceCulture);
 			}
 		}
 
@@ -923,8 +853,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("pBExcelFormat.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("pBExcelFormat.Size", resourceCulture);
 			}
 		}
 
@@ -932,8 +861,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("pBExcelFormat.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("pBExcelFormat.TabIndex", resourceCulture);
 			}
 		}
 
@@ -941,7 +869,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("pBExcelFormat.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("pBExcelFormat.ToolTip", resourceCulture);
 			}
 		}
 
@@ -949,8 +877,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("pBExcelFormat.Visible", AlreTia.Options.resourceCulture);
-				return (bool)@object;
+				return (bool)ResourceManager.GetObject("pBExcelFormat.Visible", resourceCulture);
 			}
 		}
 
@@ -958,8 +885,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("rBDataFormat1.AutoSize", AlreTia.Options.resourceCulture);
-				return (bool)@object;
+				return (bool)ResourceManager.GetObject("rBDataFormat1.AutoSize", resourceCulture);
 			}
 		}
 
@@ -967,8 +893,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("rBDataFormat1.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("rBDataFormat1.Location", resourceCulture);
 			}
 		}
 
@@ -976,8 +901,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("rBDataFormat1.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("rBDataFormat1.Size", resourceCulture);
 			}
 		}
 
@@ -985,8 +909,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("rBDataFormat1.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("rBDataFormat1.TabIndex", resourceCulture);
 			}
 		}
 
@@ -994,7 +917,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("rBDataFormat1.Text", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("rBDataFormat1.Text", resourceCulture);
 			}
 		}
 
@@ -1002,7 +925,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("rBDataFormat1.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("rBDataFormat1.ToolTip", resourceCulture);
 			}
 		}
 
@@ -1010,8 +933,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("rBDataFormat2.AutoSize", AlreTia.Options.resourceCulture);
-				return (bool)@object;
+				return (bool)ResourceManager.GetObject("rBDataFormat2.AutoSize", resourceCulture);
 			}
 		}
 
@@ -1019,8 +941,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("rBDataFormat2.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("rBDataFormat2.Location", resourceCulture);
 			}
 		}
 
@@ -1028,8 +949,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("rBDataFormat2.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("rBDataFormat2.Size", resourceCulture);
 			}
 		}
 
@@ -1037,8 +957,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("rBDataFormat2.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("rBDataFormat2.TabIndex", resourceCulture);
 			}
 		}
 
@@ -1046,7 +965,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("rBDataFormat2.Text", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("rBDataFormat2.Text", resourceCulture);
 			}
 		}
 
@@ -1054,7 +973,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("rBDataFormat2.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("rBDataFormat2.ToolTip", resourceCulture);
 			}
 		}
 
@@ -1062,8 +981,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("tabC1.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("tabC1.Location", resourceCulture);
 			}
 		}
 
@@ -1071,8 +989,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("tabC1.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("tabC1.Size", resourceCulture);
 			}
 		}
 
@@ -1080,8 +997,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("tabC1.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("tabC1.TabIndex", resourceCulture);
 			}
 		}
 
@@ -1089,7 +1005,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("tabC1.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("tabC1.ToolTip", resourceCulture);
 			}
 		}
 
@@ -1097,8 +1013,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("tabPageLogging.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("tabPageLogging.Location", resourceCulture);
 			}
 		}
 
@@ -1106,8 +1021,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("tabPageLogging.Padding", AlreTia.Options.resourceCulture);
-				return (Padding)@object;
+				return (Padding)ResourceManager.GetObject("tabPageLogging.Padding", resourceCulture);
 			}
 		}
 
@@ -1115,8 +1029,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("tabPageLogging.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("tabPageLogging.Size", resourceCulture);
 			}
 		}
 
@@ -1124,8 +1037,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("tabPageLogging.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("tabPageLogging.TabIndex", resourceCulture);
 			}
 		}
 
@@ -1133,7 +1045,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("tabPageLogging.Text", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("tabPageLogging.Text", resourceCulture);
 			}
 		}
 
@@ -1141,7 +1053,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("tabPageLogging.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("tabPageLogging.ToolTip", resourceCulture);
 			}
 		}
 
@@ -1149,8 +1061,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("tabPageProfile.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("tabPageProfile.Location", resourceCulture);
 			}
 		}
 
@@ -1158,8 +1069,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("tabPageProfile.Padding", AlreTia.Options.resourceCulture);
-				return (Padding)@object;
+				return (Padding)ResourceManager.GetObject("tabPageProfile.Padding", resourceCulture);
 			}
 		}
 
@@ -1167,8 +1077,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("tabPageProfile.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("tabPageProfile.Size", resourceCulture);
 			}
 		}
 
@@ -1176,8 +1085,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("tabPageProfile.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("tabPageProfile.TabIndex", resourceCulture);
 			}
 		}
 
@@ -1185,7 +1093,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("tabPageProfile.Text", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("tabPageProfile.Text", resourceCulture);
 			}
 		}
 
@@ -1193,7 +1101,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("tabPageProfile.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("tabPageProfile.ToolTip", resourceCulture);
 			}
 		}
 
@@ -1201,8 +1109,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("toolTip1.TrayLocation", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("toolTip1.TrayLocation", resourceCulture);
 			}
 		}
 
@@ -1210,8 +1117,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("txtStandardLogDuration.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("txtStandardLogDuration.Location", resourceCulture);
 			}
 		}
 
@@ -1219,8 +1125,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("txtStandardLogDuration.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("txtStandardLogDuration.Size", resourceCulture);
 			}
 		}
 
@@ -1228,8 +1133,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("txtStandardLogDuration.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("txtStandardLogDuration.TabIndex", resourceCulture);
 			}
 		}
 
@@ -1237,7 +1141,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("txtStandardLogDuration.Text", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("txtStandardLogDuration.Text", resourceCulture);
 			}
 		}
 
@@ -1245,7 +1149,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("txtStandardLogDuration.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("txtStandardLogDuration.ToolTip", resourceCulture);
 			}
 		}
 
@@ -1253,8 +1157,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("txtStandardLogInterval.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("txtStandardLogInterval.Location", resourceCulture);
 			}
 		}
 
@@ -1262,8 +1165,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("txtStandardLogInterval.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("txtStandardLogInterval.Size", resourceCulture);
 			}
 		}
 
@@ -1271,8 +1173,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("txtStandardLogInterval.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("txtStandardLogInterval.TabIndex", resourceCulture);
 			}
 		}
 
@@ -1280,7 +1181,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("txtStandardLogInterval.Text", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("txtStandardLogInterval.Text", resourceCulture);
 			}
 		}
 
@@ -1288,7 +1189,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("txtStandardLogInterval.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("txtStandardLogInterval.ToolTip", resourceCulture);
 			}
 		}
 
@@ -1296,8 +1197,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("txtStandardLogPath.Anchor", AlreTia.Options.resourceCulture);
-				return (AnchorStyles)@object;
+				return (AnchorStyles)ResourceManager.GetObject("txtStandardLogPath.Anchor", resourceCulture);
 			}
 		}
 
@@ -1305,8 +1205,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("txtStandardLogPath.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("txtStandardLogPath.Location", resourceCulture);
 			}
 		}
 
@@ -1314,8 +1213,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("txtStandardLogPath.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("txtStandardLogPath.Size", resourceCulture);
 			}
 		}
 
@@ -1323,8 +1221,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("txtStandardLogPath.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("txtStandardLogPath.TabIndex", resourceCulture);
 			}
 		}
 
@@ -1332,7 +1229,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("txtStandardLogPath.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("txtStandardLogPath.ToolTip", resourceCulture);
 			}
 		}
 
@@ -1340,8 +1237,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("txtStandardLogWriteInterval.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("txtStandardLogWriteInterval.Location", resourceCulture);
 			}
 		}
 
@@ -1349,8 +1245,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("txtStandardLogWriteInterval.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("txtStandardLogWriteInterval.Size", resourceCulture);
 			}
 		}
 
@@ -1358,8 +1253,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("txtStandardLogWriteInterval.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("txtStandardLogWriteInterval.TabIndex", resourceCulture);
 			}
 		}
 
@@ -1367,7 +1261,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("txtStandardLogWriteInterval.Text", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("txtStandardLogWriteInterval.Text", resourceCulture);
 			}
 		}
 
@@ -1375,7 +1269,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("txtStandardLogWriteInterval.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("txtStandardLogWriteInterval.ToolTip", resourceCulture);
 			}
 		}
 
@@ -1383,8 +1277,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("txtStandardProfilePath.Anchor", AlreTia.Options.resourceCulture);
-				return (AnchorStyles)@object;
+				return (AnchorStyles)ResourceManager.GetObject("txtStandardProfilePath.Anchor", resourceCulture);
 			}
 		}
 
@@ -1392,8 +1285,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("txtStandardProfilePath.Location", AlreTia.Options.resourceCulture);
-				return (Point)@object;
+				return (Point)ResourceManager.GetObject("txtStandardProfilePath.Location", resourceCulture);
 			}
 		}
 
@@ -1401,8 +1293,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("txtStandardProfilePath.Size", AlreTia.Options.resourceCulture);
-				return (Size)@object;
+				return (Size)ResourceManager.GetObject("txtStandardProfilePath.Size", resourceCulture);
 			}
 		}
 
@@ -1410,8 +1301,7 @@ namespace AlreTia
 		{
 			get
 			{
-				object @object = AlreTia.Options.ResourceManager.GetObject("txtStandardProfilePath.TabIndex", AlreTia.Options.resourceCulture);
-				return (int)@object;
+				return (int)ResourceManager.GetObject("txtStandardProfilePath.TabIndex", resourceCulture);
 			}
 		}
 
@@ -1419,7 +1309,7 @@ namespace AlreTia
 		{
 			get
 			{
-				return AlreTia.Options.ResourceManager.GetString("txtStandardProfilePath.ToolTip", AlreTia.Options.resourceCulture);
+				return ResourceManager.GetString("txtStandardProfilePath.ToolTip", resourceCulture);
 			}
 		}
 

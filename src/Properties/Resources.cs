@@ -19,11 +19,11 @@ namespace AlreTia.Properties
 		{
 			get
 			{
-				if (object.ReferenceEquals(Resources.resourceMan, null))
+				if (object.ReferenceEquals(resourceMan, null))
 				{
-					Resources.resourceMan = new ResourceManager("AlreTia.Properties.Resources", typeof(Resources).Assembly);
+					resourceMan = new ResourceManager("AlreTia.Properties.Resources", typeof(Resources).Assembly);
 				}
-				return Resources.resourceMan;
+				return resourceMan;
 			}
 		}
 
@@ -32,11 +32,11 @@ namespace AlreTia.Properties
 		{
 			get
 			{
-				return Resources.resourceCulture;
+				return resourceCulture;
 			}
 			set
 			{
-				Resources.resourceCulture = value;
+				resourceCulture = value;
 			}
 		}
 
@@ -44,8 +44,7 @@ namespace AlreTia.Properties
 		{
 			get
 			{
-				object @object = Resources.ResourceManager.GetObject("error_red_12X12", Resources.resourceCulture);
-				return (Bitmap)@object;
+				return (Bitmap)ResourceManager.GetObject("error_red_12X12", resourceCulture);
 			}
 		}
 
@@ -53,8 +52,7 @@ namespace AlreTia.Properties
 		{
 			get
 			{
-				object @object = Resources.ResourceManager.GetObject("ExcelIndividuell", Resources.resourceCulture);
-				return (Bitmap)@object;
+				return (Bitmap)ResourceManager.GetObject("ExcelIndividuell", resourceCulture);
 			}
 		}
 
@@ -62,8 +60,7 @@ namespace AlreTia.Properties
 		{
 			get
 			{
-				object @object = Resources.ResourceManager.GetObject("Excelgemeinsam", Resources.resourceCulture);
-				return (Bitmap)@object;
+				return (Bitmap)ResourceManager.GetObject("Excelgemeinsam", resourceCulture);
 			}
 		}
 	}
