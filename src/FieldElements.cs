@@ -134,7 +134,7 @@ namespace AlreTia
                     rect.Inflate(new Size(-inset, -inset)); // Deflate inner rect.
                     // Fill width is the fraction of the way from Minimum to Maximum. Example:
                     // inner width 256, Min 1, Max 11, Value 6 gives 256 * 5/10 = 128 px.
-                    rect.Width = (int)(rect.Width * (((double)Value - (double)Minimum) / ((double)Maximum - (double)Minimum)));
+                    rect.Width = (int)(rect.Width * (((double)Value - Minimum) / ((double)Maximum - Minimum)));
                     // Gradient brushes need a non-zero rectangle, so at least 1 px is drawn.
                     if (rect.Width == 0) rect.Width = 1; // Can't draw rec with width of 0.
 

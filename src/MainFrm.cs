@@ -177,24 +177,24 @@ namespace AlreTia
 
             this.ReArrangeBoxes(this, null);
 
-            object o_Element;
+            object element;
 
             foreach (string portName in this.InitPortNames)
             {
 
-                if (Elements.TryGetValue(portName, out o_Element))
+                if (Elements.TryGetValue(portName, out element))
                 {
                     // Any port still in Elements means another round is needed, even one still
                     // initializing.
                     InitTimerStartAgain = true;
-                    if (o_Element.GetType() != typeof(syteNix.COMclass))
+                    if (element.GetType() != typeof(syteNix.COMclass))
                     {
                         // A non-COM element under a port name ends this round. The timer is still
                         // re-armed, so the same entry is met again on the next tick.
                         break;
                     }
 
-                    syteNix.COMclass com = o_Element as syteNix.COMclass;
+                    syteNix.COMclass com = element as syteNix.COMclass;
 
                     if (!com.Initializing)
                     {
@@ -914,11 +914,11 @@ namespace AlreTia
                     COMs.Add(com);
                 }
 
-                FModuleProperties mP = new FModuleProperties(COMs);
+                FModuleProperties moduleProperties = new FModuleProperties(COMs);
 
-                mP.Name = "ModulePropertiesForm";
-                mP.SwitchToModule(TabPagename);
-                mP.Show();
+                moduleProperties.Name = "ModulePropertiesForm";
+                moduleProperties.SwitchToModule(TabPagename);
+                moduleProperties.Show();
             }
         }
 

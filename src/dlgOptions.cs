@@ -71,7 +71,7 @@ namespace AlreTia
                 // Minimum..Maximum (100..1000). A stored value outside that range therefore falls
                 // back to 1000. Setting Value raises ValueChanged, which writes the value back to
                 // the user data.
-                nudLogIntervalMin.Value = (decimal)MainFrm.FT_UserData.LogIntervalMin;
+                nudLogIntervalMin.Value = MainFrm.FT_UserData.LogIntervalMin;
             }
             catch (Exception)
             {
