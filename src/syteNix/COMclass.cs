@@ -290,8 +290,8 @@ namespace syteNix
                             Modules.Clear();
                             tmp.Dispose();
 
-                            foreach (byte y in _testadresses)
-                                Modules.Add(new Moduleclass(this, y, y));
+                            foreach (byte testaddress in _testadresses)
+                                Modules.Add(new Moduleclass(this, testaddress, testaddress));
                         }
                     }
                 }
@@ -303,11 +303,11 @@ namespace syteNix
                     // Only the first finished module is handled per tick, because both branches
                     // break. The list is changed inside the loop, so leaving right after avoids
                     // enumerating a modified list.
-                    foreach (Moduleclass y in Modules)
+                    foreach (Moduleclass module in Modules)
                     {
-                        if (!y.Initializing)
+                        if (!module.Initializing)
                         {
-                            if (y.InitOk)
+                            if (module.InitOk)
                             {
                                 lock (LockDEVandCOM)
                                 { DEVisOK = true; }
@@ -318,22 +318,22 @@ namespace syteNix
 
                                 // A module that is already shown is skipped so it is neither
                                 // counted nor added twice.
-                                if (visuals.BoxControls.Contains(y.visuals))
+                                if (visuals.BoxControls.Contains(module.visuals))
                                     continue;
 
                                 Fehler.Enqueue(DateTime.Now
                                     + " "
-                                    + y.PortName
+                                    + module.PortName
                                     + ", Modulname: "
-                                    + y.Name
+                                    + module.Name
                                     + ", Adresse: "
-                                    + y.Address
+                                    + module.Address
                                     + ", Cc: "
-                                    + y.ChannelCount
+                                    + module.ChannelCount
                                     + ". "
                                     );
 
-                                visuals.BoxControls.Add(y.visuals);
+                                visuals.BoxControls.Add(module.visuals);
                                 visuals.Searching = false;
                                 int cnt;
                                 if ((cnt = visuals.BoxControls.Count) > 0)
@@ -342,7 +342,7 @@ namespace syteNix
                                 visuals.Invalidate();
                                 visuals.ResumeLayout(false);
 
-                                foreach (Channelclass ch in y.Channels)
+                                foreach (Channelclass ch in module.Channels)
                                     ch.Name = ch.visuals.SeriesName_Text;
 
                                 lock (LockParams)
@@ -355,7 +355,7 @@ namespace syteNix
                                 byte address;
                                 // The byte overload is used. The address text after its first
                                 // character is read as hex, e.g. "A0C" gives 12.
-                                if ( hexvalue2int(y.Address.Substring(1), out address) )
+                                if ( hexvalue2int(module.Address.Substring(1), out address) )
                                 {
                                     // Skips addresses already queued. With the default list and
                                     // address 12, 13 is taken, so 14 and then 15 are added as new
@@ -365,7 +365,7 @@ namespace syteNix
                                     Modules.Add(new Moduleclass(this, address, address));
                                     Fehler.Enqueue(DateTime.Now
                                         + " "
-                                        + y.PortName
+                                        + module.PortName
                                         + ": Modul mit Adresse "
                                         + address
                                         + " zur Suche hinzugefügt. "
@@ -377,7 +377,7 @@ namespace syteNix
                                     Modules.Add(new Moduleclass(this, address, address));
                                     Fehler.Enqueue(DateTime.Now
                                         + " "
-                                        + y.PortName
+                                        + module.PortName
                                         + ": Modul mit Adresse "
                                         + address
                                         + " zur Suche hinzugefügt. "
@@ -390,8 +390,8 @@ namespace syteNix
                             {
                                 // A probe that finished without InitOk is removed. This shrinks
                                 // Modules until only found modules remain.
-                                y.Dispose();
-                                Modules.Remove(y);
+                                module.Dispose();
+                                Modules.Remove(module);
                                 break;
                             }
 
