@@ -421,7 +421,7 @@ namespace AlreTia
             // '#(Name,n)' builds an average over n values.
             Char[] OPERATORS = { '=', '+', '-', '#', };
             string mw_serienName;
-            int anzMittelwertzeiten;
+            short anzMittelwertzeiten;
             Seriesclass summand;
             Seriesclass subtrahend;
 
@@ -443,15 +443,14 @@ namespace AlreTia
                     switch (operand.Last())
                     {
                         case '#':
-                            // '#(T1,5)' gives the name T1 and the count 5. A missing comma makes
-                            // IndexOf return -1 and Remove throw.
+                            // '#(T1,5)' gives the name T1 and the count 5. A term without a comma,
+                            // a whole-number count or an operator before '#' is refused.
+                            if (_s.IndexOf(',') < 0 || !Int16.TryParse(_s.Remove(0, _s.IndexOf(',') + 1).TrimEnd(')'), out anzMittelwertzeiten) || operand.Count() < 2)
+                                return false;
                             mw_serienName = _s.Remove(_s.IndexOf(',')).TrimStart('(');
-                            anzMittelwertzeiten = Convert.ToInt16(_s.Remove(0, _s.IndexOf(',') + 1).TrimEnd(')'));
                             summand = serien.Find(S => mw_serienName == S.Name);
                             if (summand != null)
                             {
-                                // Needs an operator before '#'. A lone '#' indexes position -1 and
-                                // throws.
                                 switch (operand[operand.Count() - 2])
                                 {
                                     case '=':

@@ -207,8 +207,8 @@ namespace AlreTia
             Seriesclass _senderseries = (Sender as Seriesclass);
             // A copy, so buffered sums can be changed without altering the source's point.
             DataPoint dp = new DataPoint((e as SeriesEventArgs).DP.XValue, (e as SeriesEventArgs).DP.YValues[0]);
-            // Find returns a default pair with a null Value when this source has not reported yet,
-            // so no interpolation happens on its first point.
+            // Find returns a default pair with a null Value when this source has not reported yet.
+            // Points buffered before its first point can never get its value, so they are dropped.
             DataPoint _previouspoint = this.PreviousPoints.Find(p => p.Key == _senderseries).Value;
             if (_previouspoint != null)
             {
@@ -240,6 +240,7 @@ namespace AlreTia
                     this.PreviousPoints.Remove(this.PreviousPoints.Last());
                 }
             }
+            else this.PointsBuffer.Clear();
             this.PointsBuffer.Insert(0, new KeyValuePair<Seriesclass, DataPoint>(_senderseries, dp));
             this.PreviousPoints.Insert(0, new KeyValuePair<Seriesclass, DataPoint>(_senderseries, (e as SeriesEventArgs).DP));
         }
@@ -275,6 +276,7 @@ namespace AlreTia
                     this.PreviousPoints.Remove(this.PreviousPoints.Last());
                 }
             }
+            else this.PointsBuffer.Clear();
             this.PointsBuffer.Insert(0, new KeyValuePair<Seriesclass, DataPoint>(_senderseries, dp));
             this.PreviousPoints.Insert(0, new KeyValuePair<Seriesclass, DataPoint>(_senderseries, (e as SeriesEventArgs).DP));
         }
@@ -315,6 +317,7 @@ namespace AlreTia
                     this.PreviousPoints.Remove(this.PreviousPoints.Last());
                 }
             }
+            else this.PointsBuffer.Clear();
             this.PointsBuffer.Insert(0, new KeyValuePair<Seriesclass, DataPoint>(_senderseries, dp));
             // The stored previous point is the average, the value this series interpolates.
             this.PreviousPoints.Insert(0, new KeyValuePair<Seriesclass, DataPoint>(_senderseries, new DataPoint(dp.XValue, dp.YValues[0])));
@@ -356,6 +359,7 @@ namespace AlreTia
                     this.PreviousPoints.Remove(this.PreviousPoints.Last());
                 }
             }
+            else this.PointsBuffer.Clear();
             this.PointsBuffer.Insert(0, new KeyValuePair<Seriesclass, DataPoint>(_senderseries, dp));
             // As in AddMittelwert, the stored previous point is the (here negated) average, not the
             // raw source point.

@@ -82,7 +82,7 @@ namespace AlreTia.Tests
                 var computed = PointsOf(diagram, "Rechnung");
                 Assert.True(computed.Count > 20);
                 var dump = string.Join(" ", computed.Select(p => p.X + ":" + p.Y));
-                foreach (var p in computed.Skip(3))
+                foreach (var p in computed)
                     Assert.True(Math.Abs(12 - 1.5 * p.X - p.Y) < 1e-6, dump);
             }
             finally { app.OnUi(() => diagram.Dispose()); }
@@ -112,7 +112,11 @@ namespace AlreTia.Tests
         public void FormulaWithAnUnknownSeriesIsRefused()
         {
             var (diagram, _) = DiagramOf("T1");
-            try { Assert.False(app.OnUi(() => diagram.ParseFormula("=T1 -T9", "Falsch"))); }
+            try
+            {
+                foreach (var formula in new[] { "=T1 -T9", "#(T1,5)", "=#(T15)", "=#(T1,x)" })
+                    Assert.False(app.OnUi(() => diagram.ParseFormula(formula, "Falsch")), formula);
+            }
             finally { app.OnUi(() => diagram.Dispose()); }
         }
 
