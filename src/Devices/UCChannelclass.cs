@@ -145,11 +145,8 @@ namespace AlreTia.Devices
 			//
 			InitializeComponent();
 
-            // Sets the same position as Arrange, once InitializeComponent has set Width and Height.
-            int row = 0;
-            if (_ch.ChNr > 4)
-                row = 1;
-            this.Location = new Point(((_ch.ChNr - 1) % 4) * this.Width, row * this.Height);
+            // Placed once InitializeComponent has set Width and Height.
+            Arrange();
 			
             CMSChannel = new ContextMenu();
 
